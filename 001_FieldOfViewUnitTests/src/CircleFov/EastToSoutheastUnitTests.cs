@@ -1,0 +1,126 @@
+using Microsoft.VisualStudio.TestTools.UnitTesting;
+using System.Drawing;
+
+namespace FieldOfView.UnitTests.CircleFov
+{
+    /// <summary>
+    /// Each test builds a small map, scans one octant from the corner at (0, 0) and checks which
+    /// tiles the circle shape reports as seen; tiles left unset are outside the octant being
+    /// tested.
+    /// </summary>
+    [TestClass]
+    public class EastToSoutheastUnitTests
+    {
+        public TestContext TestContext { get; set; }
+
+        [TestMethod]
+        public void TestScanEastToSoutheastWithFullObstruction()
+        {
+            // Row 0 and the diagonal bound this octant, so only tiles with y no greater than x are
+            // placed; a wall in column 2 should be seen only where light reaches it.
+            var map = new Map(3, 3);
+            map[1, 0] = TileBuilder.BuildTile(TileType.CleanFloor);
+            map[2, 0] = TileBuilder.BuildTile(TileType.StoneWall);
+            map[1, 1] = TileBuilder.BuildTile(TileType.CleanFloor);
+            map[2, 1] = TileBuilder.BuildTile(TileType.StoneWall);
+            map[2, 2] = TileBuilder.BuildTile(TileType.StoneWall);
+
+            var fov = new ShadowCastingFov{FovShape = FovShapeType.Circle};
+            fov.ScanEastToSoutheast(map, new Point(0, 0), 2);
+            Assert.IsTrue(fov.VisibleLocations.Contains(new Point(1, 0)));
+            // With radius 2 the corner-ish wall at (2, 0) is expected unseen under the circle
+            // shape, while the square and rounded-square tests treat similar reach differently.
+            Assert.IsFalse(fov.VisibleLocations.Contains(new Point(2, 0)));
+            Assert.IsTrue(fov.VisibleLocations.Contains(new Point(1, 1)));
+            Assert.IsFalse(fov.VisibleLocations.Contains(new Point(2, 1)));
+            Assert.IsFalse(fov.VisibleLocations.Contains(new Point(2, 2)));
+        }
+
+        [TestMethod]
+        public void TestScanEastToSoutheastLeavingObstruction()
+        {
+            var map = new Map(3, 3);
+            map[1, 0] = TileBuilder.BuildTile(TileType.StoneWall);
+            map[2, 0] = TileBuilder.BuildTile(TileType.StoneWall);
+            map[1, 1] = TileBuilder.BuildTile(TileType.CleanFloor);
+            map[2, 1] = TileBuilder.BuildTile(TileType.StoneWall);
+            map[2, 2] = TileBuilder.BuildTile(TileType.StoneWall);
+
+            var fov = new ShadowCastingFov { FovShape = FovShapeType.Circle };
+            fov.ScanEastToSoutheast(map, new Point(0, 0), 2);
+            Assert.IsTrue(fov.VisibleLocations.Contains(new Point(1, 0)));
+            // A wall at (1, 0) does not hide the wall behind it at (2, 0) here, because light
+            // still passes through the open floor at (1, 1).
+            Assert.IsTrue(fov.VisibleLocations.Contains(new Point(2, 0)));
+            Assert.IsTrue(fov.VisibleLocations.Contains(new Point(1, 1)));
+            Assert.IsFalse(fov.VisibleLocations.Contains(new Point(2, 1)));
+            Assert.IsFalse(fov.VisibleLocations.Contains(new Point(2, 2)));
+        }
+
+        [TestMethod]
+        public void TestScanEastToSoutheastEnteringObstruction()
+        {
+            var map = new Map(3, 3);
+            map[1, 0] = TileBuilder.BuildTile(TileType.CleanFloor);
+            map[2, 0] = TileBuilder.BuildTile(TileType.StoneWall);
+            map[1, 1] = TileBuilder.BuildTile(TileType.StoneWall);
+            map[2, 1] = TileBuilder.BuildTile(TileType.StoneWall);
+            map[2, 2] = TileBuilder.BuildTile(TileType.StoneWall);
+
+            var fov = new ShadowCastingFov { FovShape = FovShapeType.Circle };
+            fov.ScanEastToSoutheast(map, new Point(0, 0), 2);
+            Assert.IsTrue(fov.VisibleLocations.Contains(new Point(1, 0)));
+            Assert.IsFalse(fov.VisibleLocations.Contains(new Point(2, 0)));
+            Assert.IsTrue(fov.VisibleLocations.Contains(new Point(1, 1)));
+            Assert.IsFalse(fov.VisibleLocations.Contains(new Point(2, 1)));
+            Assert.IsFalse(fov.VisibleLocations.Contains(new Point(2, 2)));
+        }
+
+        [TestMethod]
+        public void TestScanEastToSoutheastWithSplitObstruction()
+        {
+            // Row y = 1 has a single floor gap at (2, 1), splitting the walls so light leaks
+            // through it past the first column of walls.
+            var map = new Map(5, 5);
+            map[1, 0] = TileBuilder.BuildTile(TileType.StoneWall);
+            map[2, 0] = TileBuilder.BuildTile(TileType.StoneWall);
+            map[3, 0] = TileBuilder.BuildTile(TileType.StoneWall);
+            map[4, 0] = TileBuilder.BuildTile(TileType.StoneWall);
+
+            map[1, 1] = TileBuilder.BuildTile(TileType.StoneWall);
+            map[2, 1] = TileBuilder.BuildTile(TileType.CleanFloor);
+            map[3, 1] = TileBuilder.BuildTile(TileType.StoneWall);
+            map[4, 1] = TileBuilder.BuildTile(TileType.StoneWall);
+
+            map[2, 2] = TileBuilder.BuildTile(TileType.StoneWall);
+            map[3, 2] = TileBuilder.BuildTile(TileType.StoneWall);
+            map[4, 2] = TileBuilder.BuildTile(TileType.StoneWall);
+
+            map[3, 3] = TileBuilder.BuildTile(TileType.StoneWall);
+            map[4, 3] = TileBuilder.BuildTile(TileType.StoneWall);
+
+            map[4, 4] = TileBuilder.BuildTile(TileType.StoneWall);
+            var fov = new ShadowCastingFov { FovShape = FovShapeType.Circle };
+            fov.ScanEastToSoutheast(map, new Point(0, 0), 4);
+            Assert.IsTrue(fov.VisibleLocations.Contains(new Point(1, 0)));
+            Assert.IsTrue(fov.VisibleLocations.Contains(new Point(2, 0)));
+            Assert.IsTrue(fov.VisibleLocations.Contains(new Point(3, 0)));
+            Assert.IsTrue(fov.VisibleLocations.Contains(new Point(4, 0)));
+            Assert.IsTrue(fov.VisibleLocations.Contains(new Point(1, 1)));
+            Assert.IsTrue(fov.VisibleLocations.Contains(new Point(2, 1)));
+            Assert.IsTrue(fov.VisibleLocations.Contains(new Point(3, 1)));
+            // At radius 4, (4, 1) is excluded by the circle shape; the rounded-square test with
+            // the same map expects it seen, so this line pins the shape difference.
+            Assert.IsFalse(fov.VisibleLocations.Contains(new Point(4, 1)));
+            Assert.IsTrue(fov.VisibleLocations.Contains(new Point(2, 2)));
+            Assert.IsFalse(fov.VisibleLocations.Contains(new Point(3, 2)));
+            Assert.IsFalse(fov.VisibleLocations.Contains(new Point(4, 2)));
+            // The diagonal wall (3, 3) is seen through the gap, but (4, 3) and (4, 4) behind it
+            // stay dark.
+            Assert.IsTrue(fov.VisibleLocations.Contains(new Point(3, 3)));
+            Assert.IsFalse(fov.VisibleLocations.Contains(new Point(4, 3)));
+            Assert.IsFalse(fov.VisibleLocations.Contains(new Point(4, 4)));
+
+        }
+    }
+}

@@ -1,0 +1,124 @@
+using Microsoft.VisualStudio.TestTools.UnitTesting;
+using System.Drawing;
+
+namespace FieldOfView.UnitTests.SquareFov
+{
+    /// <summary>
+    /// These tests scan the octant going from north-east to east from a viewer at the bottom-left,
+    /// with a square view shape, so y decreases away from the viewer.
+    /// </summary>
+    [TestClass]
+    public class NortheastToEastUnitTests
+    {
+        public TestContext TestContext { get; set; }
+
+        [TestMethod]
+        public void TestScanNortheastToEastWithFullObstruction()
+        {
+            // Viewer is at (0, 2); tiles with larger x and smaller y lie inside this octant, and
+            // column 2 holds the walls being tested.
+            var map = new Map(3, 3);
+            map[2, 0] = TileBuilder.BuildTile(TileType.StoneWall);
+            map[1, 1] = TileBuilder.BuildTile(TileType.CleanFloor);
+            map[2, 1] = TileBuilder.BuildTile(TileType.StoneWall);
+            map[1, 2] = TileBuilder.BuildTile(TileType.CleanFloor);
+            map[2, 2] = TileBuilder.BuildTile(TileType.StoneWall);
+            var fov = new ShadowCastingFov { FovShape = FovShapeType.Square };
+            fov.ScanNortheastToEast(map, new Point(0, 2), 2);
+            // (2, 0) lies on the diagonal at distance 2 and is hidden here because the floor at
+            // (1, 1) alone does not light it past the wall at (2, 1).
+            Assert.IsFalse(fov.VisibleLocations.Contains(new Point(2, 0)));
+            Assert.IsTrue(fov.VisibleLocations.Contains(new Point(1, 1)));
+            Assert.IsFalse(fov.VisibleLocations.Contains(new Point(2, 1)));
+            Assert.IsTrue(fov.VisibleLocations.Contains(new Point(1, 2)));
+            Assert.IsFalse(fov.VisibleLocations.Contains(new Point(2, 2)));
+        }
+
+        [TestMethod]
+        public void TestScanNortheastToEastLeavingObstruction()
+        {
+            var map = new Map(3, 3);
+            // The wall at (0, 2) is the viewer's own tile; the expectations show the scan does not
+            // treat it as blocking the octant.
+            map[0, 2] = TileBuilder.BuildTile(TileType.StoneWall);
+            map[1, 1] = TileBuilder.BuildTile(TileType.CleanFloor);
+            map[2, 1] = TileBuilder.BuildTile(TileType.StoneWall);
+            map[1, 2] = TileBuilder.BuildTile(TileType.StoneWall);
+            map[2, 2] = TileBuilder.BuildTile(TileType.StoneWall);
+            var fov = new ShadowCastingFov { FovShape = FovShapeType.Square };
+            fov.ScanNortheastToEast(map, new Point(0, 2), 2);
+            Assert.IsFalse(fov.VisibleLocations.Contains(new Point(2, 0)));
+            Assert.IsTrue(fov.VisibleLocations.Contains(new Point(1, 1)));
+            Assert.IsTrue(fov.VisibleLocations.Contains(new Point(2, 1)));
+            Assert.IsTrue(fov.VisibleLocations.Contains(new Point(1, 2)));
+            Assert.IsTrue(fov.VisibleLocations.Contains(new Point(2, 2)));
+        }
+
+        [TestMethod]
+        public void TestScanNortheastToEastEnteringObstruction()
+        {
+            var map = new Map(3, 3);
+            map[2, 0] = TileBuilder.BuildTile(TileType.StoneWall);
+            map[1, 1] = TileBuilder.BuildTile(TileType.StoneWall);
+            map[2, 1] = TileBuilder.BuildTile(TileType.StoneWall);
+            map[1, 2] = TileBuilder.BuildTile(TileType.CleanFloor);
+            map[2, 2] = TileBuilder.BuildTile(TileType.StoneWall);
+            var fov = new ShadowCastingFov { FovShape = FovShapeType.Square };
+            fov.ScanNortheastToEast(map, new Point(0, 2), 2);
+            // With (1, 1) as a wall, the diagonal tile (2, 0) is still expected seen while (2, 1)
+            // is hidden, so the blocked tile only shadows what lies straight behind it.
+            Assert.IsTrue(fov.VisibleLocations.Contains(new Point(2, 0)));
+            Assert.IsTrue(fov.VisibleLocations.Contains(new Point(1, 1)));
+            Assert.IsFalse(fov.VisibleLocations.Contains(new Point(2, 1)));
+            Assert.IsTrue(fov.VisibleLocations.Contains(new Point(1, 2)));
+            Assert.IsFalse(fov.VisibleLocations.Contains(new Point(2, 2)));
+        }
+
+        [TestMethod]
+        public void TestScanNortheastToEastWithSplitObstruction()
+        {
+            // Viewer at (0, 4) with radius 4; the single floor at (2, 3) splits the walls so light
+            // reaches further along the diagonal.
+            var map = new Map(5, 5);
+            map[4, 0] = TileBuilder.BuildTile(TileType.StoneWall);
+
+            map[3, 1] = TileBuilder.BuildTile(TileType.StoneWall);
+            map[4, 1] = TileBuilder.BuildTile(TileType.StoneWall);
+
+            map[2, 2] = TileBuilder.BuildTile(TileType.StoneWall);
+            map[3, 2] = TileBuilder.BuildTile(TileType.StoneWall);
+            map[4, 2] = TileBuilder.BuildTile(TileType.StoneWall);
+
+
+            map[1, 3] = TileBuilder.BuildTile(TileType.StoneWall);
+            map[2, 3] = TileBuilder.BuildTile(TileType.CleanFloor);
+            map[3, 3] = TileBuilder.BuildTile(TileType.StoneWall);
+            map[4, 3] = TileBuilder.BuildTile(TileType.StoneWall);
+
+            map[1, 4] = TileBuilder.BuildTile(TileType.StoneWall);
+            map[2, 4] = TileBuilder.BuildTile(TileType.StoneWall);
+            map[3, 4] = TileBuilder.BuildTile(TileType.StoneWall);
+            map[4, 4] = TileBuilder.BuildTile(TileType.StoneWall);
+
+            var fov = new ShadowCastingFov { FovShape = FovShapeType.Square };
+            fov.ScanNortheastToEast(map, new Point(0, 4), 4);
+            // Under the square shape every tile up to distance 4 on each axis is in range, so the
+            // far corner (4, 0) and the bottom row are expected seen.
+            Assert.IsTrue(fov.VisibleLocations.Contains(new Point(4, 0)));
+            Assert.IsTrue(fov.VisibleLocations.Contains(new Point(3, 1)));
+            Assert.IsFalse(fov.VisibleLocations.Contains(new Point(4, 1)));
+            Assert.IsTrue(fov.VisibleLocations.Contains(new Point(2, 2)));
+            Assert.IsFalse(fov.VisibleLocations.Contains(new Point(3, 2)));
+            Assert.IsFalse(fov.VisibleLocations.Contains(new Point(4, 2)));
+            Assert.IsTrue(fov.VisibleLocations.Contains(new Point(1, 3)));
+            Assert.IsTrue(fov.VisibleLocations.Contains(new Point(2, 3)));
+            Assert.IsTrue(fov.VisibleLocations.Contains(new Point(3, 3)));
+            Assert.IsTrue(fov.VisibleLocations.Contains(new Point(4, 3)));
+            Assert.IsTrue(fov.VisibleLocations.Contains(new Point(1, 4)));
+            Assert.IsTrue(fov.VisibleLocations.Contains(new Point(2, 4)));
+            Assert.IsTrue(fov.VisibleLocations.Contains(new Point(3, 4)));
+            Assert.IsTrue(fov.VisibleLocations.Contains(new Point(4, 4)));
+
+        }
+    }
+}
