@@ -133,7 +133,7 @@ namespace FieldOfView.UnitTests
 
             // A circle with radius 3 from (3,3). These expectations match a straight-line distance
             // of at most 3.
-            ShadowCastingFov fov = new ShadowCastingFov { FovShape = FovShapeType.Circle };
+            ShadowCastingFov fov = new ShadowCastingFov { FovShape = FovShapeType.Circular };
 
             var visibleTiles = fov.CalculateFov(theMap, new Point(3, 3), 3);
 
@@ -318,8 +318,9 @@ namespace FieldOfView.UnitTests
 
             // make sure there are not duplicates in the visible tiles
             List<Point> uniquePoints = new List<Point>();
-            foreach (Point point in visibleTiles)
+            foreach (VisibleLocation visible in visibleTiles)
             {
+                Point point = visible.Location;
                 // Point has value equality, so Contains finds a repeat of the same coordinates.
                 // The check is quadratic, which is fine at this map size.
                 Assert.IsFalse(uniquePoints.Contains(point));

@@ -23,6 +23,19 @@ namespace RogueLib.Fov.ShadowCasting
         private FovResultset visibleLocations = new FovResultset();
 
         /// <summary>
+        /// Gets or sets the shape that the scans and the three-argument CalculateFov use.
+        /// </summary>
+        public FovShapeType FovShape { get { return fovShape; } set { fovShape = value; } }
+
+        /// <summary>
+        /// Calculates the Fov in this calculator's own shape.
+        /// </summary>
+        public FovResultset CalculateFov(DungeonMap dungeon, Point origin, int maxRadius)
+        {
+            return CalculateFov(dungeon, origin, maxRadius, fovShape);
+        }
+
+        /// <summary>
         /// Calculates the Fov for a given DungeonMap from a given point, extending up to a maximum radius. The manner in which
         /// the edge of the Fov is handled is determined by the given Fov shape type.
         /// </summary>
@@ -583,7 +596,7 @@ namespace RogueLib.Fov.ShadowCasting
         {
             // visible = within bounds of dungeon and not already visible
             if (dungeon.Bounds.Contains(location) &&
-               !visibleLocations.ContainsLocation(location))
+               !visibleLocations.Contains(location))
                 visibleLocations.Add(new VisibleLocation(){Location = location, DistanceFromOrigin = distance});
         }
 

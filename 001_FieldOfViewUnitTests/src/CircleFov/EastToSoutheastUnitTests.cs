@@ -25,7 +25,7 @@ namespace FieldOfView.UnitTests.CircleFov
             map[2, 1] = TileBuilder.BuildTile(TileType.StoneWall);
             map[2, 2] = TileBuilder.BuildTile(TileType.StoneWall);
 
-            var fov = new ShadowCastingFov{FovShape = FovShapeType.Circle};
+            var fov = new ShadowCastingFov{FovShape = FovShapeType.Circular};
             fov.ScanEastToSoutheast(map, new Point(0, 0), 2);
             Assert.IsTrue(fov.VisibleLocations.Contains(new Point(1, 0)));
             // With radius 2 the corner-ish wall at (2, 0) is expected unseen under the circle
@@ -46,7 +46,7 @@ namespace FieldOfView.UnitTests.CircleFov
             map[2, 1] = TileBuilder.BuildTile(TileType.StoneWall);
             map[2, 2] = TileBuilder.BuildTile(TileType.StoneWall);
 
-            var fov = new ShadowCastingFov { FovShape = FovShapeType.Circle };
+            var fov = new ShadowCastingFov { FovShape = FovShapeType.Circular };
             fov.ScanEastToSoutheast(map, new Point(0, 0), 2);
             Assert.IsTrue(fov.VisibleLocations.Contains(new Point(1, 0)));
             // A wall at (1, 0) does not hide the wall behind it at (2, 0) here, because light
@@ -67,7 +67,7 @@ namespace FieldOfView.UnitTests.CircleFov
             map[2, 1] = TileBuilder.BuildTile(TileType.StoneWall);
             map[2, 2] = TileBuilder.BuildTile(TileType.StoneWall);
 
-            var fov = new ShadowCastingFov { FovShape = FovShapeType.Circle };
+            var fov = new ShadowCastingFov { FovShape = FovShapeType.Circular };
             fov.ScanEastToSoutheast(map, new Point(0, 0), 2);
             Assert.IsTrue(fov.VisibleLocations.Contains(new Point(1, 0)));
             Assert.IsFalse(fov.VisibleLocations.Contains(new Point(2, 0)));
@@ -100,7 +100,7 @@ namespace FieldOfView.UnitTests.CircleFov
             map[4, 3] = TileBuilder.BuildTile(TileType.StoneWall);
 
             map[4, 4] = TileBuilder.BuildTile(TileType.StoneWall);
-            var fov = new ShadowCastingFov { FovShape = FovShapeType.Circle };
+            var fov = new ShadowCastingFov { FovShape = FovShapeType.Circular };
             fov.ScanEastToSoutheast(map, new Point(0, 0), 4);
             Assert.IsTrue(fov.VisibleLocations.Contains(new Point(1, 0)));
             Assert.IsTrue(fov.VisibleLocations.Contains(new Point(2, 0)));

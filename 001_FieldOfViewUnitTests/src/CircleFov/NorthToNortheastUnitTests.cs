@@ -35,12 +35,12 @@ namespace FieldOfView.UnitTests.CircleFov
             map[0, 0] = TileBuilder.BuildTile(TileType.LargeObstruction);
             map[1, 0] = TileBuilder.BuildTile(TileType.LargeObstruction);
             map[2, 0] = TileBuilder.BuildTile(TileType.LargeObstruction);
-            map[0, 1] = TileBuilder.BuildTile(TileType.Floor);
-            map[1, 1] = TileBuilder.BuildTile(TileType.Floor);
+            map[0, 1] = TileBuilder.BuildTile(TileType.Wall);
+            map[1, 1] = TileBuilder.BuildTile(TileType.Wall);
 
             // The circle shape trims tiles whose distance from the camera exceeds the radius, so
             // each expectation in this class must also pass that distance check.
-            var fov = new ShadowCastingFov { FovShape = FovShapeType.Circle };//Make sure FOV is a circle
+            var fov = new ShadowCastingFov { FovShape = FovShapeType.Circular };//Make sure FOV is a circle
 
             // With radius 2, (2, 0) is about 2.83 tiles from (0, 2) and is out of circular range,
             // and the test expects it hidden.
@@ -65,10 +65,10 @@ namespace FieldOfView.UnitTests.CircleFov
             map[0, 0] = TileBuilder.BuildTile(TileType.LargeObstruction);
             map[1, 0] = TileBuilder.BuildTile(TileType.LargeObstruction);
             map[2, 0] = TileBuilder.BuildTile(TileType.LargeObstruction);
-            map[0, 1] = TileBuilder.BuildTile(TileType.Floor);
+            map[0, 1] = TileBuilder.BuildTile(TileType.Wall);
             map[1, 1] = TileBuilder.BuildTile(TileType.LargeObstruction);
 
-            var fov = new ShadowCastingFov { FovShape = FovShapeType.Circle };//Make sure FOV is a circle
+            var fov = new ShadowCastingFov { FovShape = FovShapeType.Circular };//Make sure FOV is a circle
             fov.ScanNorthToNortheast(map, new Point(0, 2), 2);
 
             Assert.IsFalse(fov.VisibleLocations.Contains(new Point(0, 0)));
@@ -90,9 +90,9 @@ namespace FieldOfView.UnitTests.CircleFov
             map[1, 0] = TileBuilder.BuildTile(TileType.LargeObstruction);
             map[2, 0] = TileBuilder.BuildTile(TileType.LargeObstruction);
             map[0, 1] = TileBuilder.BuildTile(TileType.LargeObstruction);
-            map[1, 1] = TileBuilder.BuildTile(TileType.Floor);
+            map[1, 1] = TileBuilder.BuildTile(TileType.Wall);
 
-            var fov = new ShadowCastingFov { FovShape = FovShapeType.Circle };//Make sure FOV is a circle
+            var fov = new ShadowCastingFov { FovShape = FovShapeType.Circular };//Make sure FOV is a circle
             fov.ScanNorthToNortheast(map, new Point(0, 2), 2);
 
             // (0, 0) is exactly 2 from the camera, so it is on the circle's edge and counts as
@@ -122,12 +122,12 @@ namespace FieldOfView.UnitTests.CircleFov
             map[2, 1] = TileBuilder.BuildTile(TileType.LargeObstruction);
             map[3, 1] = TileBuilder.BuildTile(TileType.LargeObstruction);
             map[0, 2] = TileBuilder.BuildTile(TileType.LargeObstruction);
-            map[1, 2] = TileBuilder.BuildTile(TileType.Floor);
+            map[1, 2] = TileBuilder.BuildTile(TileType.Wall);
             map[2, 2] = TileBuilder.BuildTile(TileType.LargeObstruction);
             map[0, 3] = TileBuilder.BuildTile(TileType.LargeObstruction);
             map[1, 3] = TileBuilder.BuildTile(TileType.LargeObstruction);
 
-            var fov = new ShadowCastingFov { FovShape = FovShapeType.Circle };//Make sure FOV is a circle
+            var fov = new ShadowCastingFov { FovShape = FovShapeType.Circular };//Make sure FOV is a circle
             // Radius 4 from (0, 4) reaches (0, 0) but puts (3, 0) and (4, 0) beyond the circle, at
             // 5 and about 5.66 tiles away.
             fov.ScanNorthToNortheast(map, new Point(0, 4), 4);

@@ -42,7 +42,7 @@ namespace FieldOfView.UnitTests.CircleFov
 
 			// The circle shape trims the corner cells that the square shape would keep, so a cell
 			// such as (2, 0) at distance sqrt(8) is outside radius 2.
-			fov = new ShadowCastingFov { FovShape = FovShapeType.Circle };
+			fov = new ShadowCastingFov { FovShape = FovShapeType.Circular };
 			fov.ScanNortheastToEast(
 				map,
 				new Point(0, 2),
@@ -73,7 +73,7 @@ namespace FieldOfView.UnitTests.CircleFov
 			map[1, 2] = TileBuilder.BuildTile(TileType.Floor);
 			map[2, 2] = TileBuilder.BuildTile(TileType.Floor);
 
-			fov = new ShadowCastingFov { FovShape = FovShapeType.Circle };
+			fov = new ShadowCastingFov { FovShape = FovShapeType.Circular };
 			fov.ScanNortheastToEast(
 				map,
 				new Point(0, 2),
@@ -101,7 +101,7 @@ namespace FieldOfView.UnitTests.CircleFov
 			map[1, 2] = TileBuilder.BuildTile(TileType.Wall);
 			map[2, 2] = TileBuilder.BuildTile(TileType.Floor);
 
-			fov = new ShadowCastingFov { FovShape = FovShapeType.Circle };
+			fov = new ShadowCastingFov { FovShape = FovShapeType.Circular };
 			fov.ScanNortheastToEast(
 				map,
 				new Point(0, 2),
@@ -140,7 +140,7 @@ namespace FieldOfView.UnitTests.CircleFov
 			map[3, 4] = TileBuilder.BuildTile(TileType.Floor);
 			map[4, 4] = TileBuilder.BuildTile(TileType.Floor);
 
-			fov = new ShadowCastingFov { FovShape = FovShapeType.Circle };
+			fov = new ShadowCastingFov { FovShape = FovShapeType.Circular };
 			fov.ScanNortheastToEast(
 				map,
 				new Point(0, 4),

@@ -18,7 +18,7 @@ namespace FieldOfView.UnitTests.CircleFov
             // All tiles start empty, so only the radius and the circle shape limit what this scan
             // marks visible.
             Map map = new Map(3, 3, TileType.Empty);
-            ShadowCastingFov fov = new ShadowCastingFov() { FovShape = ShadowCastingFov.FovShapeType.Circle };
+            ShadowCastingFov fov = new ShadowCastingFov() { FovShape = FovShapeType.Circular };
             fov.ScanNorthwestToNorth(map, new Point(2, 2), 2);
 
             // From viewer (2,2) this octant runs from straight up to the up-left diagonal. (0,0)
@@ -38,7 +38,7 @@ namespace FieldOfView.UnitTests.CircleFov
         public void TestScanNorthwestToNorthIsLimitedToMaxRadius()
         {
             Map map = new Map(3, 3, TileType.Empty);
-            ShadowCastingFov fov = new ShadowCastingFov() { FovShape = ShadowCastingFov.FovShapeType.Circle };
+            ShadowCastingFov fov = new ShadowCastingFov() { FovShape = FovShapeType.Circular };
             // With radius 1, only tiles one step away may appear.
             fov.ScanNorthwestToNorth(map, new Point(2, 2), 1);
 
@@ -58,7 +58,7 @@ namespace FieldOfView.UnitTests.CircleFov
             Map map = new Map(3, 3, TileType.Empty);
             // A wall directly above the viewer stands at the start of the scanned row.
             map[2, 1] = TileBuilder.BuildTile(TileType.Wall);
-            ShadowCastingFov fov = new ShadowCastingFov() { FovShape = ShadowCastingFov.FovShapeType.Circle };
+            ShadowCastingFov fov = new ShadowCastingFov() { FovShape = FovShapeType.Circular };
             fov.ScanNorthwestToNorth(map, new Point(2, 2), 2);
 
             Assert.IsFalse(fov.VisibleLocations.Contains(new Point(0, 0)));
@@ -76,7 +76,7 @@ namespace FieldOfView.UnitTests.CircleFov
             Map map = new Map(3, 3, TileType.Empty);
             // The row starts with a wall on the diagonal and opens onto the straight-up tile.
             map[1, 1] = TileBuilder.BuildTile(TileType.Wall);
-            ShadowCastingFov fov = new ShadowCastingFov() { FovShape = ShadowCastingFov.FovShapeType.Circle };
+            ShadowCastingFov fov = new ShadowCastingFov() { FovShape = FovShapeType.Circular };
             fov.ScanNorthwestToNorth(map, new Point(2, 2), 2);
 
             Assert.IsFalse(fov.VisibleLocations.Contains(new Point(0, 0)));
@@ -113,7 +113,7 @@ namespace FieldOfView.UnitTests.CircleFov
             map[3, 3] = TileBuilder.BuildTile(TileType.Empty);
             map[4, 3] = TileBuilder.BuildTile(TileType.Empty);
 
-            ShadowCastingFov fov = new ShadowCastingFov() { FovShape = ShadowCastingFov.FovShapeType.Circle };
+            ShadowCastingFov fov = new ShadowCastingFov() { FovShape = FovShapeType.Circular };
             fov.ScanNorthwestToNorth(map, new Point(4, 4), 4);
 
             // Row 0 is four rows up. Only the straight-up tile (4,0) survives there; the circle

@@ -29,13 +29,13 @@ namespace FieldOfView.UnitTests.CircleFov
             // The viewer is at (2,0). The near row is (1,1) to (2,1), and the far row is (0,2) to
             // (2,2).
             Map map = new Map(3, 3);
-            map[1, 1] = TileBuilder.BuildTile(TileType.Floor);
-            map[2, 1] = TileBuilder.BuildTile(TileType.Floor);
-            map[0, 2] = TileBuilder.BuildTile(TileType.Wall);
-            map[1, 2] = TileBuilder.BuildTile(TileType.Wall);
-            map[2, 2] = TileBuilder.BuildTile(TileType.Wall);
+            map[1, 1] = TileBuilder.BuildTile(TileType.Wall);
+            map[2, 1] = TileBuilder.BuildTile(TileType.Wall);
+            map[0, 2] = TileBuilder.BuildTile(TileType.Floor);
+            map[1, 2] = TileBuilder.BuildTile(TileType.Floor);
+            map[2, 2] = TileBuilder.BuildTile(TileType.Floor);
 
-            ShadowCastingFov fieldOfView = new ShadowCastingFov { FovShape = FovShapeType.Circle };
+            ShadowCastingFov fieldOfView = new ShadowCastingFov { FovShape = FovShapeType.Circular };
             // Radius 2 reaches exactly the rows y = 1 and y = 2 of this 3x3 map.
             fieldOfView.ScanSouthToSouthwest(map, new System.Drawing.Point(2,0), 2);
 
@@ -54,13 +54,13 @@ namespace FieldOfView.UnitTests.CircleFov
         public void TestScanSouthToSouthwestEnteringObstruction()
         {
             Map map = new Map(3, 3);
-            map[1, 1] = TileBuilder.BuildTile(TileType.Floor);
-            map[2, 1] = TileBuilder.BuildTile(TileType.Wall);
-            map[0, 2] = TileBuilder.BuildTile(TileType.Wall);
-            map[1, 2] = TileBuilder.BuildTile(TileType.Wall);
-            map[2, 2] = TileBuilder.BuildTile(TileType.Wall);
+            map[1, 1] = TileBuilder.BuildTile(TileType.Wall);
+            map[2, 1] = TileBuilder.BuildTile(TileType.Floor);
+            map[0, 2] = TileBuilder.BuildTile(TileType.Floor);
+            map[1, 2] = TileBuilder.BuildTile(TileType.Floor);
+            map[2, 2] = TileBuilder.BuildTile(TileType.Floor);
 
-            ShadowCastingFov fieldOfView = new ShadowCastingFov { FovShape = FovShapeType.Circle };
+            ShadowCastingFov fieldOfView = new ShadowCastingFov { FovShape = FovShapeType.Circular };
             fieldOfView.ScanSouthToSouthwest(map, new System.Drawing.Point(2, 0), 2);
 
             Assert.IsTrue(fieldOfView.VisibleLocations.Contains(new System.Drawing.Point(1, 1)));
@@ -80,13 +80,13 @@ namespace FieldOfView.UnitTests.CircleFov
         public void TestScanSouthToSouthwestLeavingObstruction()
         {
             Map map = new Map(3, 3);
-            map[1, 1] = TileBuilder.BuildTile(TileType.Wall);
-            map[2, 1] = TileBuilder.BuildTile(TileType.Floor);
-            map[0, 2] = TileBuilder.BuildTile(TileType.Wall);
-            map[1, 2] = TileBuilder.BuildTile(TileType.Wall);
-            map[2, 2] = TileBuilder.BuildTile(TileType.Wall);
+            map[1, 1] = TileBuilder.BuildTile(TileType.Floor);
+            map[2, 1] = TileBuilder.BuildTile(TileType.Wall);
+            map[0, 2] = TileBuilder.BuildTile(TileType.Floor);
+            map[1, 2] = TileBuilder.BuildTile(TileType.Floor);
+            map[2, 2] = TileBuilder.BuildTile(TileType.Floor);
 
-            ShadowCastingFov fieldOfView = new ShadowCastingFov { FovShape = FovShapeType.Circle };
+            ShadowCastingFov fieldOfView = new ShadowCastingFov { FovShape = FovShapeType.Circular };
             fieldOfView.ScanSouthToSouthwest(map, new System.Drawing.Point(2, 0), 2);
 
             Assert.IsTrue(fieldOfView.VisibleLocations.Contains(new System.Drawing.Point(1, 1)));
@@ -104,22 +104,22 @@ namespace FieldOfView.UnitTests.CircleFov
         public void TestScanSouthToSouthwestWithSplitObstruction()
         {
             Map map = new Map(5, 5);
-            map[3, 1] = TileBuilder.BuildTile(TileType.Wall);
-            map[4, 1] = TileBuilder.BuildTile(TileType.Wall);
-            map[2, 2] = TileBuilder.BuildTile(TileType.Wall);
-            map[3, 2] = TileBuilder.BuildTile(TileType.Floor);
-            map[4, 2] = TileBuilder.BuildTile(TileType.Wall);
-            map[1, 3] = TileBuilder.BuildTile(TileType.Wall);
-            map[2, 3] = TileBuilder.BuildTile(TileType.Wall);
-            map[3, 3] = TileBuilder.BuildTile(TileType.Wall);
-            map[4, 3] = TileBuilder.BuildTile(TileType.Wall);
-            map[0, 4] = TileBuilder.BuildTile(TileType.Wall);
-            map[1, 4] = TileBuilder.BuildTile(TileType.Wall);
-            map[2, 4] = TileBuilder.BuildTile(TileType.Wall);
-            map[3, 4] = TileBuilder.BuildTile(TileType.Wall);
-            map[4, 4] = TileBuilder.BuildTile(TileType.Wall);
+            map[3, 1] = TileBuilder.BuildTile(TileType.Floor);
+            map[4, 1] = TileBuilder.BuildTile(TileType.Floor);
+            map[2, 2] = TileBuilder.BuildTile(TileType.Floor);
+            map[3, 2] = TileBuilder.BuildTile(TileType.Wall);
+            map[4, 2] = TileBuilder.BuildTile(TileType.Floor);
+            map[1, 3] = TileBuilder.BuildTile(TileType.Floor);
+            map[2, 3] = TileBuilder.BuildTile(TileType.Floor);
+            map[3, 3] = TileBuilder.BuildTile(TileType.Floor);
+            map[4, 3] = TileBuilder.BuildTile(TileType.Floor);
+            map[0, 4] = TileBuilder.BuildTile(TileType.Floor);
+            map[1, 4] = TileBuilder.BuildTile(TileType.Floor);
+            map[2, 4] = TileBuilder.BuildTile(TileType.Floor);
+            map[3, 4] = TileBuilder.BuildTile(TileType.Floor);
+            map[4, 4] = TileBuilder.BuildTile(TileType.Floor);
 
-            ShadowCastingFov fieldOfView = new ShadowCastingFov { FovShape = FovShapeType.Circle };
+            ShadowCastingFov fieldOfView = new ShadowCastingFov { FovShape = FovShapeType.Circular };
             fieldOfView.ScanSouthToSouthwest(map, new System.Drawing.Point(4, 0), 4);
 
             Assert.IsTrue(fieldOfView.VisibleLocations.Contains(new System.Drawing.Point(3, 1)));

@@ -29,15 +29,15 @@ namespace FieldOfView.UnitTests.CircleFov
             // The viewer tile (0,0) is never assigned. Only the octant's tiles are set, so each
             // check depends on those tiles alone.
             Map map = new Map(3, 3);
-            map[0, 1] = TileBuilder.BuildTile(TileType.Floor);
-            map[1, 1] = TileBuilder.BuildTile(TileType.Floor);
-            map[0, 2] = TileBuilder.BuildTile(TileType.Wall);
-            map[1, 2] = TileBuilder.BuildTile(TileType.Wall);
-            map[2, 2] = TileBuilder.BuildTile(TileType.Wall);
+            map[0, 1] = TileBuilder.BuildTile(TileType.Wall);
+            map[1, 1] = TileBuilder.BuildTile(TileType.Wall);
+            map[0, 2] = TileBuilder.BuildTile(TileType.Floor);
+            map[1, 2] = TileBuilder.BuildTile(TileType.Floor);
+            map[2, 2] = TileBuilder.BuildTile(TileType.Floor);
 
             // The shape is set before scanning, so the circle radius rule is in force for the
             // whole scan.
-            ShadowCastingFov fieldOfView = new ShadowCastingFov {FovShape = FovShapeType.Circle};
+            ShadowCastingFov fieldOfView = new ShadowCastingFov {FovShape = FovShapeType.Circular};
             // Radius 2 reaches exactly the two rows y = 1 and y = 2 of this 3x3 map.
             fieldOfView.ScanSoutheastToSouth(map, new System.Drawing.Point(0, 0), 2);
 
@@ -58,13 +58,13 @@ namespace FieldOfView.UnitTests.CircleFov
         public void TestScanSoutheastToSouthLeavingObstruction()
         {
             Map map = new Map(3, 3);
-            map[0, 1] = TileBuilder.BuildTile(TileType.Floor);
-            map[1, 1] = TileBuilder.BuildTile(TileType.Wall);
-            map[0, 2] = TileBuilder.BuildTile(TileType.Wall);
-            map[1, 2] = TileBuilder.BuildTile(TileType.Wall);
-            map[2, 2] = TileBuilder.BuildTile(TileType.Wall);
+            map[0, 1] = TileBuilder.BuildTile(TileType.Wall);
+            map[1, 1] = TileBuilder.BuildTile(TileType.Floor);
+            map[0, 2] = TileBuilder.BuildTile(TileType.Floor);
+            map[1, 2] = TileBuilder.BuildTile(TileType.Floor);
+            map[2, 2] = TileBuilder.BuildTile(TileType.Floor);
 
-            ShadowCastingFov fieldOfView = new ShadowCastingFov { FovShape = FovShapeType.Circle };
+            ShadowCastingFov fieldOfView = new ShadowCastingFov { FovShape = FovShapeType.Circular };
             fieldOfView.ScanSoutheastToSouth(map, new System.Drawing.Point(0, 0), 2);
 
             Assert.IsTrue(fieldOfView.VisibleLocations.Contains(new System.Drawing.Point(0, 1)));
@@ -84,13 +84,13 @@ namespace FieldOfView.UnitTests.CircleFov
         public void TestScanSoutheastToSouthEnteringObstruction()
         {
             Map map = new Map(3, 3);
-            map[0, 1] = TileBuilder.BuildTile(TileType.Wall);
-            map[1, 1] = TileBuilder.BuildTile(TileType.Floor);
-            map[0, 2] = TileBuilder.BuildTile(TileType.Wall);
-            map[1, 2] = TileBuilder.BuildTile(TileType.Wall);
-            map[2, 2] = TileBuilder.BuildTile(TileType.Wall);
+            map[0, 1] = TileBuilder.BuildTile(TileType.Floor);
+            map[1, 1] = TileBuilder.BuildTile(TileType.Wall);
+            map[0, 2] = TileBuilder.BuildTile(TileType.Floor);
+            map[1, 2] = TileBuilder.BuildTile(TileType.Floor);
+            map[2, 2] = TileBuilder.BuildTile(TileType.Floor);
 
-            ShadowCastingFov fieldOfView = new ShadowCastingFov { FovShape = FovShapeType.Circle };
+            ShadowCastingFov fieldOfView = new ShadowCastingFov { FovShape = FovShapeType.Circular };
             fieldOfView.ScanSoutheastToSouth(map, new System.Drawing.Point(0, 0), 2);
 
             Assert.IsTrue(fieldOfView.VisibleLocations.Contains(new System.Drawing.Point(0, 1)));
@@ -110,22 +110,22 @@ namespace FieldOfView.UnitTests.CircleFov
         public void TestScanSoutheastToSouthWithSplitObstruction()
         {
             Map map = new Map(5, 5);
-            map[0, 1] = TileBuilder.BuildTile(TileType.Wall);
-            map[1, 1] = TileBuilder.BuildTile(TileType.Wall);
-            map[0, 2] = TileBuilder.BuildTile(TileType.Wall);
-            map[1, 2] = TileBuilder.BuildTile(TileType.Floor);
-            map[2, 2] = TileBuilder.BuildTile(TileType.Wall);
-            map[0, 3] = TileBuilder.BuildTile(TileType.Wall);
-            map[1, 3] = TileBuilder.BuildTile(TileType.Wall);
-            map[2, 3] = TileBuilder.BuildTile(TileType.Wall);
-            map[3, 3] = TileBuilder.BuildTile(TileType.Wall);
-            map[0, 4] = TileBuilder.BuildTile(TileType.Wall);
-            map[1, 4] = TileBuilder.BuildTile(TileType.Wall);
-            map[2, 4] = TileBuilder.BuildTile(TileType.Wall);
-            map[3, 4] = TileBuilder.BuildTile(TileType.Wall);
-            map[4, 4] = TileBuilder.BuildTile(TileType.Wall);
+            map[0, 1] = TileBuilder.BuildTile(TileType.Floor);
+            map[1, 1] = TileBuilder.BuildTile(TileType.Floor);
+            map[0, 2] = TileBuilder.BuildTile(TileType.Floor);
+            map[1, 2] = TileBuilder.BuildTile(TileType.Wall);
+            map[2, 2] = TileBuilder.BuildTile(TileType.Floor);
+            map[0, 3] = TileBuilder.BuildTile(TileType.Floor);
+            map[1, 3] = TileBuilder.BuildTile(TileType.Floor);
+            map[2, 3] = TileBuilder.BuildTile(TileType.Floor);
+            map[3, 3] = TileBuilder.BuildTile(TileType.Floor);
+            map[0, 4] = TileBuilder.BuildTile(TileType.Floor);
+            map[1, 4] = TileBuilder.BuildTile(TileType.Floor);
+            map[2, 4] = TileBuilder.BuildTile(TileType.Floor);
+            map[3, 4] = TileBuilder.BuildTile(TileType.Floor);
+            map[4, 4] = TileBuilder.BuildTile(TileType.Floor);
 
-            ShadowCastingFov fieldOfView = new ShadowCastingFov { FovShape = FovShapeType.Circle };
+            ShadowCastingFov fieldOfView = new ShadowCastingFov { FovShape = FovShapeType.Circular };
             fieldOfView.ScanSoutheastToSouth(map, new System.Drawing.Point(0, 0), 4);
 
             Assert.IsTrue(fieldOfView.VisibleLocations.Contains(new System.Drawing.Point(0, 1)));

@@ -28,7 +28,7 @@ namespace FieldOfView.UnitTests.CircleFov
             map[1, 1] = TileBuilder.BuildTile(TileType.Void);
             map[0, 2] = TileBuilder.BuildTile(TileType.FullWall);
 
-            ShadowCastingFov fov = new ShadowCastingFov() { FovShape = FovShapeType.Circle};
+            ShadowCastingFov fov = new ShadowCastingFov() { FovShape = FovShapeType.Circular};
             fov.ScanSouthwestToWest(map, new Point(2, 0), 2);
 
             // With the circle shape, the column-0 walls, including (0,0) on the viewer's row, are
@@ -51,7 +51,7 @@ namespace FieldOfView.UnitTests.CircleFov
             map[1, 1] = TileBuilder.BuildTile(TileType.Void);
             map[0, 2] = TileBuilder.BuildTile(TileType.FullWall);
 
-            ShadowCastingFov fov = new ShadowCastingFov() { FovShape = FovShapeType.Circle };
+            ShadowCastingFov fov = new ShadowCastingFov() { FovShape = FovShapeType.Circular };
             fov.ScanSouthwestToWest(map, new Point(2, 0), 2);
 
             // Unlike the full-obstruction case, (0,0) is expected visible. (0,1) and (0,2) still
@@ -74,7 +74,7 @@ namespace FieldOfView.UnitTests.CircleFov
             map[1, 1] = TileBuilder.BuildTile(TileType.FullWall);
             map[0, 2] = TileBuilder.BuildTile(TileType.FullWall);
 
-            ShadowCastingFov fov = new ShadowCastingFov() { FovShape = FovShapeType.Circle };
+            ShadowCastingFov fov = new ShadowCastingFov() { FovShape = FovShapeType.Circular };
             fov.ScanSouthwestToWest(map, new Point(2, 0), 2);
 
             // All of column 0 is expected hidden with this layout.
@@ -111,7 +111,7 @@ namespace FieldOfView.UnitTests.CircleFov
 
             map[0, 4] = TileBuilder.BuildTile(TileType.FullWall);
 
-            ShadowCastingFov fov = new ShadowCastingFov() { FovShape = FovShapeType.Circle };
+            ShadowCastingFov fov = new ShadowCastingFov() { FovShape = FovShapeType.Circular };
             // With range 4 and the circle shape, the corner cells farthest from (4,0) are expected
             // hidden in the asserts below. (0,4) is one of them, the only cell checked on row 4.
             fov.ScanSouthwestToWest(map, new Point(4, 0), 4);

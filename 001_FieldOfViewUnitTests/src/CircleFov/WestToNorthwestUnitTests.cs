@@ -25,7 +25,7 @@ namespace FieldOfView.UnitTests.CircleFov
             map[0, 2] = TileBuilder.BuildTile(TileType.Empty);
             map[1, 2] = TileBuilder.BuildTile(TileType.Wall);
 
-            ShadowCastingFov fov = new ShadowCastingFov() { FovShape = ShadowCastingFov.FovShapeType.Circle };
+            ShadowCastingFov fov = new ShadowCastingFov() { FovShape = FovShapeType.Circular };
             fov.ScanWestToNorthwest(map, new Point(2, 2), 2);
 
             Assert.IsFalse(fov.VisibleLocations.Contains(new Point(0, 0)));
@@ -47,7 +47,7 @@ namespace FieldOfView.UnitTests.CircleFov
             map[0, 2] = TileBuilder.BuildTile(TileType.Empty);
             map[1, 2] = TileBuilder.BuildTile(TileType.Empty);
 
-            ShadowCastingFov fov = new ShadowCastingFov() { FovShape = ShadowCastingFov.FovShapeType.Circle };
+            ShadowCastingFov fov = new ShadowCastingFov() { FovShape = FovShapeType.Circular };
             fov.ScanWestToNorthwest(map, new Point(2, 2), 2);
 
             Assert.IsFalse(fov.VisibleLocations.Contains(new Point(0, 0)));
@@ -71,7 +71,7 @@ namespace FieldOfView.UnitTests.CircleFov
             // stays visible.
             map[1, 2] = TileBuilder.BuildTile(TileType.Wall);
 
-            ShadowCastingFov fov = new ShadowCastingFov() { FovShape = ShadowCastingFov.FovShapeType.Circle };
+            ShadowCastingFov fov = new ShadowCastingFov() { FovShape = FovShapeType.Circular };
             fov.ScanWestToNorthwest(map, new Point(2, 2), 2);
 
             Assert.IsFalse(fov.VisibleLocations.Contains(new Point(0, 0)));
@@ -104,7 +104,7 @@ namespace FieldOfView.UnitTests.CircleFov
             map[2, 4] = TileBuilder.BuildTile(TileType.Empty);
             map[3, 4] = TileBuilder.BuildTile(TileType.Empty);
 
-            ShadowCastingFov fov = new ShadowCastingFov() { FovShape = ShadowCastingFov.FovShapeType.Circle };
+            ShadowCastingFov fov = new ShadowCastingFov() { FovShape = FovShapeType.Circular };
             fov.ScanWestToNorthwest(map, new Point(4, 4), 4);
 
             Assert.IsFalse(fov.VisibleLocations.Contains(new Point(0, 0)));

@@ -20,11 +20,11 @@ namespace FieldOfView.UnitTests.RoundedSquareFov
         public void TestScanNorthToNortheastWithFullObstruction()
         {
             Map map = new Map(3, 3);
-            map[0, 0] = TileBuilder.BuildTile(TileType.Wall);
-            map[1, 0] = TileBuilder.BuildTile(TileType.Wall);
-            map[2, 0] = TileBuilder.BuildTile(TileType.Wall);
-            map[0, 1] = TileBuilder.BuildTile(TileType.Floor);
-            map[1, 1] = TileBuilder.BuildTile(TileType.Floor);
+            map[0, 0] = TileBuilder.BuildTile(TileType.Floor);
+            map[1, 0] = TileBuilder.BuildTile(TileType.Floor);
+            map[2, 0] = TileBuilder.BuildTile(TileType.Floor);
+            map[0, 1] = TileBuilder.BuildTile(TileType.Wall);
+            map[1, 1] = TileBuilder.BuildTile(TileType.Wall);
  
             ShadowCastingFov fov = new ShadowCastingFov();
 
@@ -45,11 +45,11 @@ namespace FieldOfView.UnitTests.RoundedSquareFov
         public void TestScanNorthToNortheastEnteringObstruction()
         {
             Map map = new Map(3, 3);
-            map[0, 0] = TileBuilder.BuildTile(TileType.Wall);
-            map[1, 0] = TileBuilder.BuildTile(TileType.Wall);
-            map[2, 0] = TileBuilder.BuildTile(TileType.Wall);
-            map[0, 1] = TileBuilder.BuildTile(TileType.Floor);
-            map[1, 1] = TileBuilder.BuildTile(TileType.Wall);
+            map[0, 0] = TileBuilder.BuildTile(TileType.Floor);
+            map[1, 0] = TileBuilder.BuildTile(TileType.Floor);
+            map[2, 0] = TileBuilder.BuildTile(TileType.Floor);
+            map[0, 1] = TileBuilder.BuildTile(TileType.Wall);
+            map[1, 1] = TileBuilder.BuildTile(TileType.Floor);
 
             ShadowCastingFov fov = new ShadowCastingFov();
 
@@ -68,11 +68,11 @@ namespace FieldOfView.UnitTests.RoundedSquareFov
         public void TestScanNorthToNortheastLeavingObstruction()
         {
             Map map = new Map(3, 3);
-            map[0, 0] = TileBuilder.BuildTile(TileType.Wall);
-            map[1, 0] = TileBuilder.BuildTile(TileType.Wall);
-            map[2, 0] = TileBuilder.BuildTile(TileType.Wall);
-            map[0, 1] = TileBuilder.BuildTile(TileType.Wall);
-            map[1, 1] = TileBuilder.BuildTile(TileType.Floor);
+            map[0, 0] = TileBuilder.BuildTile(TileType.Floor);
+            map[1, 0] = TileBuilder.BuildTile(TileType.Floor);
+            map[2, 0] = TileBuilder.BuildTile(TileType.Floor);
+            map[0, 1] = TileBuilder.BuildTile(TileType.Floor);
+            map[1, 1] = TileBuilder.BuildTile(TileType.Wall);
 
             ShadowCastingFov fov = new ShadowCastingFov();
 
@@ -93,20 +93,20 @@ namespace FieldOfView.UnitTests.RoundedSquareFov
         public void TestScanNorthToNortheastWithSplitObstruction()
         {
             Map map = new Map(5, 5);
-            map[0, 0] = TileBuilder.BuildTile(TileType.Wall);
-            map[1, 0] = TileBuilder.BuildTile(TileType.Wall);
-            map[2, 0] = TileBuilder.BuildTile(TileType.Wall);
-            map[3, 0] = TileBuilder.BuildTile(TileType.Wall);
-            map[4, 0] = TileBuilder.BuildTile(TileType.Wall);
-            map[0, 1] = TileBuilder.BuildTile(TileType.Wall);
-            map[1, 1] = TileBuilder.BuildTile(TileType.Wall);
-            map[2, 1] = TileBuilder.BuildTile(TileType.Wall);
-            map[3, 1] = TileBuilder.BuildTile(TileType.Wall);
-            map[0, 2] = TileBuilder.BuildTile(TileType.Wall);
-            map[1, 2] = TileBuilder.BuildTile(TileType.Floor);
-            map[2, 2] = TileBuilder.BuildTile(TileType.Wall);
-            map[0, 3] = TileBuilder.BuildTile(TileType.Wall);
-            map[1, 3] = TileBuilder.BuildTile(TileType.Wall);
+            map[0, 0] = TileBuilder.BuildTile(TileType.Floor);
+            map[1, 0] = TileBuilder.BuildTile(TileType.Floor);
+            map[2, 0] = TileBuilder.BuildTile(TileType.Floor);
+            map[3, 0] = TileBuilder.BuildTile(TileType.Floor);
+            map[4, 0] = TileBuilder.BuildTile(TileType.Floor);
+            map[0, 1] = TileBuilder.BuildTile(TileType.Floor);
+            map[1, 1] = TileBuilder.BuildTile(TileType.Floor);
+            map[2, 1] = TileBuilder.BuildTile(TileType.Floor);
+            map[3, 1] = TileBuilder.BuildTile(TileType.Floor);
+            map[0, 2] = TileBuilder.BuildTile(TileType.Floor);
+            map[1, 2] = TileBuilder.BuildTile(TileType.Wall);
+            map[2, 2] = TileBuilder.BuildTile(TileType.Floor);
+            map[0, 3] = TileBuilder.BuildTile(TileType.Floor);
+            map[1, 3] = TileBuilder.BuildTile(TileType.Floor);
 
             ShadowCastingFov fov = new ShadowCastingFov();
 

@@ -20,11 +20,11 @@ namespace FieldOfView.UnitTests.RoundedSquareFov
         public void TestScanNortheastToEastWithFullObstruction()
         {
             Map map = new Map(3, 3);
-            map[2, 0] = TileBuilder.BuildTile(TileType.Wall);
-            map[1, 1] = TileBuilder.BuildTile(TileType.Floor);
-            map[2, 1] = TileBuilder.BuildTile(TileType.Wall);
-            map[1, 2] = TileBuilder.BuildTile(TileType.Floor);
-            map[2, 2] = TileBuilder.BuildTile(TileType.Wall);
+            map[2, 0] = TileBuilder.BuildTile(TileType.Floor);
+            map[1, 1] = TileBuilder.BuildTile(TileType.Wall);
+            map[2, 1] = TileBuilder.BuildTile(TileType.Floor);
+            map[1, 2] = TileBuilder.BuildTile(TileType.Wall);
+            map[2, 2] = TileBuilder.BuildTile(TileType.Floor);
  
             ShadowCastingFov fov = new ShadowCastingFov();
 
@@ -48,11 +48,11 @@ namespace FieldOfView.UnitTests.RoundedSquareFov
             Map map = new Map(3, 3);
             // Unlike its sibling tests, this map sets (0, 2), which is the origin tile, and leaves
             // (2, 0) unset. The assertions below depend on that layout.
-            map[0, 2] = TileBuilder.BuildTile(TileType.Wall);
-            map[1, 1] = TileBuilder.BuildTile(TileType.Floor);
-            map[2, 1] = TileBuilder.BuildTile(TileType.Wall);
-            map[1, 2] = TileBuilder.BuildTile(TileType.Wall);
-            map[2, 2] = TileBuilder.BuildTile(TileType.Wall);
+            map[0, 2] = TileBuilder.BuildTile(TileType.Floor);
+            map[1, 1] = TileBuilder.BuildTile(TileType.Wall);
+            map[2, 1] = TileBuilder.BuildTile(TileType.Floor);
+            map[1, 2] = TileBuilder.BuildTile(TileType.Floor);
+            map[2, 2] = TileBuilder.BuildTile(TileType.Floor);
 
             ShadowCastingFov fov = new ShadowCastingFov();
 
@@ -71,11 +71,11 @@ namespace FieldOfView.UnitTests.RoundedSquareFov
         public void TestScanNortheastToEastEnteringObstruction()
         {
             Map map = new Map(3, 3);
-            map[2, 0] = TileBuilder.BuildTile(TileType.Wall);
-            map[1, 1] = TileBuilder.BuildTile(TileType.Wall);
-            map[2, 1] = TileBuilder.BuildTile(TileType.Wall);
-            map[1, 2] = TileBuilder.BuildTile(TileType.Floor);
-            map[2, 2] = TileBuilder.BuildTile(TileType.Wall);
+            map[2, 0] = TileBuilder.BuildTile(TileType.Floor);
+            map[1, 1] = TileBuilder.BuildTile(TileType.Floor);
+            map[2, 1] = TileBuilder.BuildTile(TileType.Floor);
+            map[1, 2] = TileBuilder.BuildTile(TileType.Wall);
+            map[2, 2] = TileBuilder.BuildTile(TileType.Floor);
 
             ShadowCastingFov fov = new ShadowCastingFov();
 
@@ -94,20 +94,20 @@ namespace FieldOfView.UnitTests.RoundedSquareFov
         public void TestScanNortheastToEastWithSplitObstruction()
         {
             Map map = new Map(5, 5);
-            map[4, 0] = TileBuilder.BuildTile(TileType.Wall);
-            map[3, 1] = TileBuilder.BuildTile(TileType.Wall);
-            map[4, 1] = TileBuilder.BuildTile(TileType.Wall);
-            map[2, 2] = TileBuilder.BuildTile(TileType.Wall);
-            map[3, 2] = TileBuilder.BuildTile(TileType.Wall);
-            map[4, 2] = TileBuilder.BuildTile(TileType.Wall);
-            map[1, 3] = TileBuilder.BuildTile(TileType.Wall);
-            map[2, 3] = TileBuilder.BuildTile(TileType.Floor);
-            map[3, 3] = TileBuilder.BuildTile(TileType.Wall);
-            map[4, 3] = TileBuilder.BuildTile(TileType.Wall);
-            map[1, 4] = TileBuilder.BuildTile(TileType.Wall);
-            map[2, 4] = TileBuilder.BuildTile(TileType.Wall);
-            map[3, 4] = TileBuilder.BuildTile(TileType.Wall);
-            map[4, 4] = TileBuilder.BuildTile(TileType.Wall);
+            map[4, 0] = TileBuilder.BuildTile(TileType.Floor);
+            map[3, 1] = TileBuilder.BuildTile(TileType.Floor);
+            map[4, 1] = TileBuilder.BuildTile(TileType.Floor);
+            map[2, 2] = TileBuilder.BuildTile(TileType.Floor);
+            map[3, 2] = TileBuilder.BuildTile(TileType.Floor);
+            map[4, 2] = TileBuilder.BuildTile(TileType.Floor);
+            map[1, 3] = TileBuilder.BuildTile(TileType.Floor);
+            map[2, 3] = TileBuilder.BuildTile(TileType.Wall);
+            map[3, 3] = TileBuilder.BuildTile(TileType.Floor);
+            map[4, 3] = TileBuilder.BuildTile(TileType.Floor);
+            map[1, 4] = TileBuilder.BuildTile(TileType.Floor);
+            map[2, 4] = TileBuilder.BuildTile(TileType.Floor);
+            map[3, 4] = TileBuilder.BuildTile(TileType.Floor);
+            map[4, 4] = TileBuilder.BuildTile(TileType.Floor);
 
             ShadowCastingFov fov = new ShadowCastingFov();
 

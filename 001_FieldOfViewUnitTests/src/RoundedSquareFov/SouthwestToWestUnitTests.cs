@@ -25,11 +25,11 @@ namespace FieldOfView.UnitTests.RoundedSquareFov
         {
             var map = new Map(3, 3);
 
-            map[0, 0] = TileBuilder.BuildTile(TileType.Wall);
-            map[1, 0] = TileBuilder.BuildTile(TileType.Floor);
-            map[0, 1] = TileBuilder.BuildTile(TileType.Wall);
-            map[1, 1] = TileBuilder.BuildTile(TileType.Floor);
-            map[0, 2] = TileBuilder.BuildTile(TileType.Wall);
+            map[0, 0] = TileBuilder.BuildTile(TileType.Floor);
+            map[1, 0] = TileBuilder.BuildTile(TileType.Wall);
+            map[0, 1] = TileBuilder.BuildTile(TileType.Floor);
+            map[1, 1] = TileBuilder.BuildTile(TileType.Wall);
+            map[0, 2] = TileBuilder.BuildTile(TileType.Floor);
 
             var fov = new ShadowCastingFov();
 
@@ -52,11 +52,11 @@ namespace FieldOfView.UnitTests.RoundedSquareFov
         {
             var map = new Map(3, 3);
 
-            map[0, 0] = TileBuilder.BuildTile(TileType.Wall);
-            map[1, 0] = TileBuilder.BuildTile(TileType.Wall);
-            map[0, 1] = TileBuilder.BuildTile(TileType.Wall);
-            map[1, 1] = TileBuilder.BuildTile(TileType.Floor);
-            map[0, 2] = TileBuilder.BuildTile(TileType.Wall);
+            map[0, 0] = TileBuilder.BuildTile(TileType.Floor);
+            map[1, 0] = TileBuilder.BuildTile(TileType.Floor);
+            map[0, 1] = TileBuilder.BuildTile(TileType.Floor);
+            map[1, 1] = TileBuilder.BuildTile(TileType.Wall);
+            map[0, 2] = TileBuilder.BuildTile(TileType.Floor);
 
             var fov = new ShadowCastingFov();
 
@@ -78,11 +78,11 @@ namespace FieldOfView.UnitTests.RoundedSquareFov
         {
             var map = new Map(3, 3);
 
-            map[0, 0] = TileBuilder.BuildTile(TileType.Wall);
-            map[1, 0] = TileBuilder.BuildTile(TileType.Floor);
-            map[0, 1] = TileBuilder.BuildTile(TileType.Wall);
-            map[1, 1] = TileBuilder.BuildTile(TileType.Wall);
-            map[0, 2] = TileBuilder.BuildTile(TileType.Wall);
+            map[0, 0] = TileBuilder.BuildTile(TileType.Floor);
+            map[1, 0] = TileBuilder.BuildTile(TileType.Wall);
+            map[0, 1] = TileBuilder.BuildTile(TileType.Floor);
+            map[1, 1] = TileBuilder.BuildTile(TileType.Floor);
+            map[0, 2] = TileBuilder.BuildTile(TileType.Floor);
 
             var fov = new ShadowCastingFov();
 
@@ -105,24 +105,24 @@ namespace FieldOfView.UnitTests.RoundedSquareFov
         {
             var map = new Map(5, 5);
 
-            map[0, 0] = TileBuilder.BuildTile(TileType.Wall);
-            map[1, 0] = TileBuilder.BuildTile(TileType.Wall);
-            map[2, 0] = TileBuilder.BuildTile(TileType.Wall);
-            map[3, 0] = TileBuilder.BuildTile(TileType.Wall);
+            map[0, 0] = TileBuilder.BuildTile(TileType.Floor);
+            map[1, 0] = TileBuilder.BuildTile(TileType.Floor);
+            map[2, 0] = TileBuilder.BuildTile(TileType.Floor);
+            map[3, 0] = TileBuilder.BuildTile(TileType.Floor);
 
-            map[0, 1] = TileBuilder.BuildTile(TileType.Wall);
-            map[1, 1] = TileBuilder.BuildTile(TileType.Wall);
-            map[2, 1] = TileBuilder.BuildTile(TileType.Floor);
-            map[3, 1] = TileBuilder.BuildTile(TileType.Wall);
+            map[0, 1] = TileBuilder.BuildTile(TileType.Floor);
+            map[1, 1] = TileBuilder.BuildTile(TileType.Floor);
+            map[2, 1] = TileBuilder.BuildTile(TileType.Wall);
+            map[3, 1] = TileBuilder.BuildTile(TileType.Floor);
 
-            map[0, 2] = TileBuilder.BuildTile(TileType.Wall);
-            map[1, 2] = TileBuilder.BuildTile(TileType.Wall);
-            map[2, 2] = TileBuilder.BuildTile(TileType.Wall);
+            map[0, 2] = TileBuilder.BuildTile(TileType.Floor);
+            map[1, 2] = TileBuilder.BuildTile(TileType.Floor);
+            map[2, 2] = TileBuilder.BuildTile(TileType.Floor);
 
-            map[0, 3] = TileBuilder.BuildTile(TileType.Wall);
-            map[1, 3] = TileBuilder.BuildTile(TileType.Wall);
+            map[0, 3] = TileBuilder.BuildTile(TileType.Floor);
+            map[1, 3] = TileBuilder.BuildTile(TileType.Floor);
 
-            map[0, 4] = TileBuilder.BuildTile(TileType.Wall);
+            map[0, 4] = TileBuilder.BuildTile(TileType.Floor);
 
             var fov = new ShadowCastingFov();
 

@@ -24,11 +24,11 @@ namespace FieldOfView.UnitTests.RoundedSquareFov
             // tiles, including the origin itself, are left as Map builds them and are never
             // asserted.
             Map map = new Map(3, 3);
-            map[0, 0] = TileBuilder.BuildTile(TileType.Wall);
-            map[0, 1] = TileBuilder.BuildTile(TileType.Wall);
-            map[1, 1] = TileBuilder.BuildTile(TileType.Floor);
-            map[0, 2] = TileBuilder.BuildTile(TileType.Wall);
-            map[1, 2] = TileBuilder.BuildTile(TileType.Floor);
+            map[0, 0] = TileBuilder.BuildTile(TileType.Floor);
+            map[0, 1] = TileBuilder.BuildTile(TileType.Floor);
+            map[1, 1] = TileBuilder.BuildTile(TileType.Wall);
+            map[0, 2] = TileBuilder.BuildTile(TileType.Floor);
+            map[1, 2] = TileBuilder.BuildTile(TileType.Wall);
 
             ShadowCastingFov fov = new ShadowCastingFov();
 
@@ -50,11 +50,11 @@ namespace FieldOfView.UnitTests.RoundedSquareFov
         public void TestScanWestToNorthwestEnteringObstruction()
         {
             Map map = new Map(3, 3);
-            map[0, 0] = TileBuilder.BuildTile(TileType.Wall);
-            map[0, 1] = TileBuilder.BuildTile(TileType.Wall);
-            map[1, 1] = TileBuilder.BuildTile(TileType.Floor);
-            map[0, 2] = TileBuilder.BuildTile(TileType.Wall);
-            map[1, 2] = TileBuilder.BuildTile(TileType.Wall);
+            map[0, 0] = TileBuilder.BuildTile(TileType.Floor);
+            map[0, 1] = TileBuilder.BuildTile(TileType.Floor);
+            map[1, 1] = TileBuilder.BuildTile(TileType.Wall);
+            map[0, 2] = TileBuilder.BuildTile(TileType.Floor);
+            map[1, 2] = TileBuilder.BuildTile(TileType.Floor);
 
             ShadowCastingFov fov = new ShadowCastingFov();
 
@@ -74,11 +74,11 @@ namespace FieldOfView.UnitTests.RoundedSquareFov
         public void TestScanWestToNorthwestLeavingObstruction()
         {
             Map map = new Map(3, 3);
-            map[0, 0] = TileBuilder.BuildTile(TileType.Wall);
-            map[0, 1] = TileBuilder.BuildTile(TileType.Wall);
-            map[1, 1] = TileBuilder.BuildTile(TileType.Wall);
-            map[0, 2] = TileBuilder.BuildTile(TileType.Wall);
-            map[1, 2] = TileBuilder.BuildTile(TileType.Floor);
+            map[0, 0] = TileBuilder.BuildTile(TileType.Floor);
+            map[0, 1] = TileBuilder.BuildTile(TileType.Floor);
+            map[1, 1] = TileBuilder.BuildTile(TileType.Floor);
+            map[0, 2] = TileBuilder.BuildTile(TileType.Floor);
+            map[1, 2] = TileBuilder.BuildTile(TileType.Wall);
 
             ShadowCastingFov fov = new ShadowCastingFov();
 
@@ -97,20 +97,20 @@ namespace FieldOfView.UnitTests.RoundedSquareFov
         public void TestScanWestToNorthwestWithSplitObstruction()
         {
             Map map = new Map(5, 5);
-            map[0, 0] = TileBuilder.BuildTile(TileType.Wall);
-            map[0, 1] = TileBuilder.BuildTile(TileType.Wall);
-            map[1, 1] = TileBuilder.BuildTile(TileType.Wall);
-            map[0, 2] = TileBuilder.BuildTile(TileType.Wall);
-            map[1, 2] = TileBuilder.BuildTile(TileType.Wall);
-            map[2, 2] = TileBuilder.BuildTile(TileType.Wall);
-            map[0, 3] = TileBuilder.BuildTile(TileType.Wall);
-            map[1, 3] = TileBuilder.BuildTile(TileType.Wall);
-            map[2, 3] = TileBuilder.BuildTile(TileType.Floor);
-            map[3, 3] = TileBuilder.BuildTile(TileType.Wall);
-            map[0, 4] = TileBuilder.BuildTile(TileType.Wall);
-            map[1, 4] = TileBuilder.BuildTile(TileType.Wall);
-            map[2, 4] = TileBuilder.BuildTile(TileType.Wall);
-            map[3, 4] = TileBuilder.BuildTile(TileType.Wall);
+            map[0, 0] = TileBuilder.BuildTile(TileType.Floor);
+            map[0, 1] = TileBuilder.BuildTile(TileType.Floor);
+            map[1, 1] = TileBuilder.BuildTile(TileType.Floor);
+            map[0, 2] = TileBuilder.BuildTile(TileType.Floor);
+            map[1, 2] = TileBuilder.BuildTile(TileType.Floor);
+            map[2, 2] = TileBuilder.BuildTile(TileType.Floor);
+            map[0, 3] = TileBuilder.BuildTile(TileType.Floor);
+            map[1, 3] = TileBuilder.BuildTile(TileType.Floor);
+            map[2, 3] = TileBuilder.BuildTile(TileType.Wall);
+            map[3, 3] = TileBuilder.BuildTile(TileType.Floor);
+            map[0, 4] = TileBuilder.BuildTile(TileType.Floor);
+            map[1, 4] = TileBuilder.BuildTile(TileType.Floor);
+            map[2, 4] = TileBuilder.BuildTile(TileType.Floor);
+            map[3, 4] = TileBuilder.BuildTile(TileType.Floor);
 
             ShadowCastingFov fov = new ShadowCastingFov();
 

@@ -27,7 +27,7 @@ namespace FieldOfView.UnitTests.SquareFov
 
             map[2, 2] = TileBuilder.BuildTile(TileType.Empty);
 
-            ShadowCastingFov fov = new ShadowCastingFov() { FovShape = ShadowCastingFov.FovShapeType.Square };
+            ShadowCastingFov fov = new ShadowCastingFov() { FovShape = FovShapeType.Square };
             fov.ScanEastToSoutheast(map, new Point(0, 0), 2);
 
             Assert.IsTrue(fov.VisibleLocations.Contains(new Point(1, 0)));
@@ -55,7 +55,7 @@ namespace FieldOfView.UnitTests.SquareFov
 
             map[2, 2] = TileBuilder.BuildTile(TileType.Empty);
 
-            ShadowCastingFov fov = new ShadowCastingFov() { FovShape = ShadowCastingFov.FovShapeType.Square };
+            ShadowCastingFov fov = new ShadowCastingFov() { FovShape = FovShapeType.Square };
             fov.ScanEastToSoutheast(map, new Point(0, 0), 2);
 
             Assert.IsTrue(fov.VisibleLocations.Contains(new Point(1, 0)));
@@ -82,7 +82,7 @@ namespace FieldOfView.UnitTests.SquareFov
 
             map[2, 2] = TileBuilder.BuildTile(TileType.Empty);
 
-            ShadowCastingFov fov = new ShadowCastingFov() { FovShape = ShadowCastingFov.FovShapeType.Square };
+            ShadowCastingFov fov = new ShadowCastingFov() { FovShape = FovShapeType.Square };
             fov.ScanEastToSoutheast(map, new Point(0, 0), 2);
 
             Assert.IsTrue(fov.VisibleLocations.Contains(new Point(1, 0)));
@@ -119,7 +119,7 @@ namespace FieldOfView.UnitTests.SquareFov
 
             map[4, 4] = TileBuilder.BuildTile(TileType.Empty);
 
-            ShadowCastingFov fov = new ShadowCastingFov() { FovShape = ShadowCastingFov.FovShapeType.Square };
+            ShadowCastingFov fov = new ShadowCastingFov() { FovShape = FovShapeType.Square };
             // A square shape at radius 4 is expected to keep every tile of this 5x5 octant in
             // range, so any tile excluded below is hidden by the wall at (2,1).
             fov.ScanEastToSoutheast(map, new Point(0, 0), 4);

@@ -29,11 +29,11 @@ namespace FieldOfView.UnitTests.SquareFov
             // The viewer tile (0,2) is never set. The near row is y = 1 with x = 0..1, and the far
             // row is y = 0 with x = 0..2.
             Map map = new Map(3, 3);
-            map[0, 0] = TileBuilder.BuildTile(TileType.Wall);
-            map[1, 0] = TileBuilder.BuildTile(TileType.Wall);
-            map[2, 0] = TileBuilder.BuildTile(TileType.Wall);
-            map[0, 1] = TileBuilder.BuildTile(TileType.Floor);
-            map[1, 1] = TileBuilder.BuildTile(TileType.Floor);
+            map[0, 0] = TileBuilder.BuildTile(TileType.Floor);
+            map[1, 0] = TileBuilder.BuildTile(TileType.Floor);
+            map[2, 0] = TileBuilder.BuildTile(TileType.Floor);
+            map[0, 1] = TileBuilder.BuildTile(TileType.Wall);
+            map[1, 1] = TileBuilder.BuildTile(TileType.Wall);
 
             // A square shape is chosen here. A square view includes corner tiles that a circle of
             // the same radius can leave out, such as (2,0) at radius 2.
@@ -55,11 +55,11 @@ namespace FieldOfView.UnitTests.SquareFov
         public void TestScanNorthToNortheastEnteringObstruction()
         {
             Map map = new Map(3, 3);
-            map[0, 0] = TileBuilder.BuildTile(TileType.Wall);
-            map[1, 0] = TileBuilder.BuildTile(TileType.Wall);
-            map[2, 0] = TileBuilder.BuildTile(TileType.Wall);
-            map[0, 1] = TileBuilder.BuildTile(TileType.Floor);
-            map[1, 1] = TileBuilder.BuildTile(TileType.Wall);
+            map[0, 0] = TileBuilder.BuildTile(TileType.Floor);
+            map[1, 0] = TileBuilder.BuildTile(TileType.Floor);
+            map[2, 0] = TileBuilder.BuildTile(TileType.Floor);
+            map[0, 1] = TileBuilder.BuildTile(TileType.Wall);
+            map[1, 1] = TileBuilder.BuildTile(TileType.Floor);
 
             ShadowCastingFov fieldOfView = new ShadowCastingFov { FovShape = FovShapeType.Square };
             fieldOfView.ScanNorthToNortheast(map, new System.Drawing.Point(0, 2), 2);
@@ -81,11 +81,11 @@ namespace FieldOfView.UnitTests.SquareFov
         public void TestScanNorthToNortheastLeavingObstruction()
         {
             Map map = new Map(3, 3);
-            map[0, 0] = TileBuilder.BuildTile(TileType.Wall);
-            map[1, 0] = TileBuilder.BuildTile(TileType.Wall);
-            map[2, 0] = TileBuilder.BuildTile(TileType.Wall);
-            map[0, 1] = TileBuilder.BuildTile(TileType.Wall);
-            map[1, 1] = TileBuilder.BuildTile(TileType.Floor);
+            map[0, 0] = TileBuilder.BuildTile(TileType.Floor);
+            map[1, 0] = TileBuilder.BuildTile(TileType.Floor);
+            map[2, 0] = TileBuilder.BuildTile(TileType.Floor);
+            map[0, 1] = TileBuilder.BuildTile(TileType.Floor);
+            map[1, 1] = TileBuilder.BuildTile(TileType.Wall);
 
             ShadowCastingFov fieldOfView = new ShadowCastingFov { FovShape = FovShapeType.Square };
             fieldOfView.ScanNorthToNortheast(map, new System.Drawing.Point(0, 2), 2);
@@ -105,20 +105,20 @@ namespace FieldOfView.UnitTests.SquareFov
         public void TestScanNorthToNortheastWithSplitObstruction()
         {
             Map map = new Map(5, 5);
-            map[0, 0] = TileBuilder.BuildTile(TileType.Wall);
-            map[1, 0] = TileBuilder.BuildTile(TileType.Wall);
-            map[2, 0] = TileBuilder.BuildTile(TileType.Wall);
-            map[3, 0] = TileBuilder.BuildTile(TileType.Wall);
-            map[4, 0] = TileBuilder.BuildTile(TileType.Wall);
-            map[0, 1] = TileBuilder.BuildTile(TileType.Wall);
-            map[1, 1] = TileBuilder.BuildTile(TileType.Wall);
-            map[2, 1] = TileBuilder.BuildTile(TileType.Wall);
-            map[3, 1] = TileBuilder.BuildTile(TileType.Wall);
-            map[0, 2] = TileBuilder.BuildTile(TileType.Wall);
-            map[1, 2] = TileBuilder.BuildTile(TileType.Floor);
-            map[2, 2] = TileBuilder.BuildTile(TileType.Wall);
-            map[0, 3] = TileBuilder.BuildTile(TileType.Wall);
-            map[1, 3] = TileBuilder.BuildTile(TileType.Wall);
+            map[0, 0] = TileBuilder.BuildTile(TileType.Floor);
+            map[1, 0] = TileBuilder.BuildTile(TileType.Floor);
+            map[2, 0] = TileBuilder.BuildTile(TileType.Floor);
+            map[3, 0] = TileBuilder.BuildTile(TileType.Floor);
+            map[4, 0] = TileBuilder.BuildTile(TileType.Floor);
+            map[0, 1] = TileBuilder.BuildTile(TileType.Floor);
+            map[1, 1] = TileBuilder.BuildTile(TileType.Floor);
+            map[2, 1] = TileBuilder.BuildTile(TileType.Floor);
+            map[3, 1] = TileBuilder.BuildTile(TileType.Floor);
+            map[0, 2] = TileBuilder.BuildTile(TileType.Floor);
+            map[1, 2] = TileBuilder.BuildTile(TileType.Wall);
+            map[2, 2] = TileBuilder.BuildTile(TileType.Floor);
+            map[0, 3] = TileBuilder.BuildTile(TileType.Floor);
+            map[1, 3] = TileBuilder.BuildTile(TileType.Floor);
 
             ShadowCastingFov fieldOfView = new ShadowCastingFov { FovShape = FovShapeType.Square };
             fieldOfView.ScanNorthToNortheast(map, new System.Drawing.Point(0, 4), 4);

@@ -32,9 +32,9 @@ namespace FieldOfView.UnitTests.SquareFov
         {
             var map = new Map(3, 3);
             map[0, 0] = TileBuilder.BuildTile(TileType.LargeObstruction);
-            map[1, 0] = TileBuilder.BuildTile(TileType.Floor);
+            map[1, 0] = TileBuilder.BuildTile(TileType.Wall);
             map[0, 1] = TileBuilder.BuildTile(TileType.LargeObstruction);
-            map[1, 1] = TileBuilder.BuildTile(TileType.Floor);
+            map[1, 1] = TileBuilder.BuildTile(TileType.Wall);
             map[0, 2] = TileBuilder.BuildTile(TileType.LargeObstruction);
 
             // The square shape keeps the diagonal corner (0, 2) within radius 2 range, so its
@@ -62,7 +62,7 @@ namespace FieldOfView.UnitTests.SquareFov
             map[0, 0] = TileBuilder.BuildTile(TileType.LargeObstruction);
             map[1, 0] = TileBuilder.BuildTile(TileType.LargeObstruction);
             map[0, 1] = TileBuilder.BuildTile(TileType.LargeObstruction);
-            map[1, 1] = TileBuilder.BuildTile(TileType.Floor);
+            map[1, 1] = TileBuilder.BuildTile(TileType.Wall);
             map[0, 2] = TileBuilder.BuildTile(TileType.LargeObstruction);
 
             var fov = new ShadowCastingFov { FovShape = FovShapeType.Square };//Make sure FOV is square
@@ -87,7 +87,7 @@ namespace FieldOfView.UnitTests.SquareFov
         {
             Map map = new Map(3, 3);
             map[0, 0] = TileBuilder.BuildTile(TileType.LargeObstruction);
-            map[1, 0] = TileBuilder.BuildTile(TileType.Floor);
+            map[1, 0] = TileBuilder.BuildTile(TileType.Wall);
             map[0, 1] = TileBuilder.BuildTile(TileType.LargeObstruction);
             map[1, 1] = TileBuilder.BuildTile(TileType.LargeObstruction);
             map[0, 2] = TileBuilder.BuildTile(TileType.LargeObstruction);
@@ -117,7 +117,7 @@ namespace FieldOfView.UnitTests.SquareFov
             map[3, 0] = TileBuilder.BuildTile(TileType.LargeObstruction);
             map[0, 1] = TileBuilder.BuildTile(TileType.LargeObstruction);
             map[1, 1] = TileBuilder.BuildTile(TileType.LargeObstruction);
-            map[2, 1] = TileBuilder.BuildTile(TileType.Floor);
+            map[2, 1] = TileBuilder.BuildTile(TileType.Wall);
             map[3, 1] = TileBuilder.BuildTile(TileType.LargeObstruction);
             map[0, 2] = TileBuilder.BuildTile(TileType.LargeObstruction);
             map[1, 2] = TileBuilder.BuildTile(TileType.LargeObstruction);

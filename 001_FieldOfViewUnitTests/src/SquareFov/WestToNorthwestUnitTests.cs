@@ -35,9 +35,9 @@ namespace FieldOfView.UnitTests.SquareFov
             var map = new Map(3, 3);
             map[0, 0] = TileBuilder.BuildTile(TileType.LargeObstruction);
             map[0, 1] = TileBuilder.BuildTile(TileType.LargeObstruction);
-            map[1, 1] = TileBuilder.BuildTile(TileType.Floor);
+            map[1, 1] = TileBuilder.BuildTile(TileType.Wall);
             map[0, 2] = TileBuilder.BuildTile(TileType.LargeObstruction);
-            map[1, 2] = TileBuilder.BuildTile(TileType.Floor);
+            map[1, 2] = TileBuilder.BuildTile(TileType.Wall);
 
             // The square shape is set before scanning so that distance is not trimmed to a circle
             // and the corner tile at radius 2 stays in range.
@@ -64,7 +64,7 @@ namespace FieldOfView.UnitTests.SquareFov
             Map map = new Map(3, 3);
             map[0, 0] = TileBuilder.BuildTile(TileType.LargeObstruction);
             map[0, 1] = TileBuilder.BuildTile(TileType.LargeObstruction);
-            map[1, 1] = TileBuilder.BuildTile(TileType.Floor);
+            map[1, 1] = TileBuilder.BuildTile(TileType.Wall);
             map[0, 2] = TileBuilder.BuildTile(TileType.LargeObstruction);
             map[1, 2] = TileBuilder.BuildTile(TileType.LargeObstruction);
 
@@ -93,7 +93,7 @@ namespace FieldOfView.UnitTests.SquareFov
             map[0, 1] = TileBuilder.BuildTile(TileType.LargeObstruction);
             map[1, 1] = TileBuilder.BuildTile(TileType.LargeObstruction);
             map[0, 2] = TileBuilder.BuildTile(TileType.LargeObstruction);
-            map[1, 2] = TileBuilder.BuildTile(TileType.Floor);
+            map[1, 2] = TileBuilder.BuildTile(TileType.Wall);
 
             var fov = new ShadowCastingFov { FovShape = FovShapeType.Square };//Make sure FOV is square
 
@@ -124,7 +124,7 @@ namespace FieldOfView.UnitTests.SquareFov
             map[2, 2] = TileBuilder.BuildTile(TileType.LargeObstruction);
             map[0, 3] = TileBuilder.BuildTile(TileType.LargeObstruction);
             map[1, 3] = TileBuilder.BuildTile(TileType.LargeObstruction);
-            map[2, 3] = TileBuilder.BuildTile(TileType.Floor);
+            map[2, 3] = TileBuilder.BuildTile(TileType.Wall);
             map[3, 3] = TileBuilder.BuildTile(TileType.LargeObstruction);
             map[0, 4] = TileBuilder.BuildTile(TileType.LargeObstruction);
             map[1, 4] = TileBuilder.BuildTile(TileType.LargeObstruction);
