@@ -1,0 +1,64 @@
+using System.Drawing;
+using System.Reflection;
+using Microsoft.VisualStudio.TestTools.UnitTesting;
+using RogueLib.Game;
+using SdlDotNet.Core;
+using Tao.Sdl;
+
+namespace FieldOfView.UnitTests
+{
+    /// <summary>
+    /// The programs as their Main methods start them, each in a window of the test's X display.
+    /// </summary>
+    [TestClass]
+    public class ProgramUnitTests
+    {
+        /// <summary>
+        /// The programs hang their handlers on SDL.NET's static events; a program that has ended
+        /// must not draw into the next one's window.
+        /// </summary>
+        [TestCleanup]
+        public void ClearEventHandlers()
+        {
+            foreach (var name in new[] { "KeyboardDown", "Tick", "Quit", "VideoResize" })
+                typeof(Events).GetField(name, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        }
+
+        private static void QueueEvent(int type, int key)
+        {
+            var sdlEvent = new Sdl.SDL_Event { type = (byte)type };
+            sdlEvent.key.type = (byte)type;
+            sdlEvent.key.keysym.sym = key;
+            Sdl.SDL_PushEvent(out sdlEvent);
+        }
+
+        /// <summary>
+        /// Opens the game, moves, builds a new dungeon and draws a few frames, then closes the
+        /// window.
+        /// </summary>
+        [TestMethod]
+        [Timeout(60000)]
+        public void TestGameShellStartsPlaysAndQuitsWhenClosed()
+        {
+            using (var shell = new Shell())
+            {
+                string caption, icon;
+                Sdl.SDL_WM_GetCaption(out caption, out icon);
+                Assert.AreEqual("Game Shell", caption);
+                Assert.AreEqual(new Rectangle(16, 16, 16, 16), shell.GetDisplayRectangle(0, 0));
+
+                var frames = 0;
+                Events.Tick += (sender, e) =>
+                {
+                    if (++frames == 3) QueueEvent(Sdl.SDL_QUIT, 0);
+                };
+                QueueEvent(Sdl.SDL_KEYDOWN, Sdl.SDLK_UP);
+                QueueEvent(Sdl.SDL_KEYDOWN, Sdl.SDLK_SPACE);
+
+                shell.Run();
+
+                Assert.AreEqual(3, frames);
+            }
+        }
+    }
+}
