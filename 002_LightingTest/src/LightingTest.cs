@@ -3,13 +3,16 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using RogueLib.Common.Directions;
+using RogueLib.Common;
 using RogueLib.Common.Dungeon;
+using RogueLib.Common.Dungeon.Generation;
+using RogueLib.Common.Dungeon.Tiles;
 using RogueLib.Common.Fov;
-using RogueLib.Common.LightMaps;
-using RogueLib.Common.Randomize;
+using RogueLib.Common.Lighting;
 using RogueLib.Common.Visibility;
-using RogueLib.DungeonGeneration.HuntAndKill;
-using RobueLib.LineOfSight;
+using RogueLib.CorridorGeneration.HuntAndKill;
+using RogueLib.Fov.ShadowCasting;
+using RogueLib.RoomGeneration.Prefabs;
 using SdlDotNet.Core;
 using SdlDotNet.Graphics;
 using SdlDotNet.Input;
@@ -82,26 +85,26 @@ namespace LightingTest
                 }
             }
 
-            dungeon[4, 4] = new RockTile();
-            dungeon[5, 4] = new RockTile();
-            dungeon[4, 5] = new RockTile();
+            dungeon[4, 4] = new WallTile();
+            dungeon[5, 4] = new WallTile();
+            dungeon[4, 5] = new WallTile();
 
-            dungeon[15, 4] = new RockTile();
-            dungeon[16, 4] = new RockTile();
-            dungeon[16, 5] = new RockTile();
+            dungeon[15, 4] = new WallTile();
+            dungeon[16, 4] = new WallTile();
+            dungeon[16, 5] = new WallTile();
 
-            dungeon[4, 15] = new RockTile();
-            dungeon[4, 16] = new RockTile();
-            dungeon[5, 16] = new RockTile();
+            dungeon[4, 15] = new WallTile();
+            dungeon[4, 16] = new WallTile();
+            dungeon[5, 16] = new WallTile();
 
-            dungeon[16, 15] = new RockTile();
-            dungeon[16, 16] = new RockTile();
-            dungeon[15, 16] = new RockTile();
+            dungeon[16, 15] = new WallTile();
+            dungeon[16, 16] = new WallTile();
+            dungeon[15, 16] = new WallTile();
 
-            dungeon[10, 8] = new RockTile();
-            dungeon[10, 12] = new RockTile();
-            dungeon[8, 10] = new RockTile();
-            dungeon[12, 10] = new RockTile();
+            dungeon[10, 8] = new WallTile();
+            dungeon[10, 12] = new WallTile();
+            dungeon[8, 10] = new WallTile();
+            dungeon[12, 10] = new WallTile();
 
             playerLocation = new Point(10, 10);
 
@@ -134,8 +137,15 @@ namespace LightingTest
         /// </summary>
         private void CreateRandomDungeon()
         {
-            dungeon = new HuntAndKillDungeonGenerator().Generate();
-            playerLocation = dungeon.WalkableLocations[Random.Instance.Next(dungeon.WalkableLocations.Count)];
+            dungeon = new DungeonGenerator
+            {
+                MaxSize = new Size(62, 46),
+                MinSize = new Size(62, 46),
+                CorridorGenerator = new CorridorGenerator { ChangeDirectionModifier = 30, DeadEndRemovalModifier = 50, SparsenessModifier = 70 },
+                RoomGenerator = new PrefabRoomGenerator { MaxNoOfRooms = 10, MinNoOfRooms = 5, MaxRoomSize = new Size(10, 10), MinRoomSize = new Size(4, 4), ChanceToPlacePrefab = 0 },
+                DoorGenerator = new DefaultDoorGenerator { MinDoorsPerRoom = 1, MaxDoorsPerRoom = 4, MaxDoorsPerWall = 1, MinDoorsPerWall = 1 }
+            }.Generate();
+            playerLocation = dungeon.WalkableLocations[Rng.Next(dungeon.WalkableLocations.Count)];
 
             lightMap = new LightMap(
                 dungeon.Width,
@@ -286,7 +296,7 @@ namespace LightingTest
                         // all, by the floor pass.
                         int tileIndex = -1;
 
-                        if (dungeon[x, y] is RockTile)
+                        if (dungeon[x, y] is WallTile)
                         {
                             tileIndex = 0;
                         }
@@ -435,7 +445,7 @@ namespace LightingTest
         {
             clipRectangle = CalculateClipRecangle();
 
-            lightMap.UpdateLightMap(dungeon, new List<LightSource> { new LightSource(playerLocation, 4, Color.White) });
+            lightMap.UpdateLightMap(dungeon, new List<LightSource> { new LightSource { Location = playerLocation, Radius = 4, Colour = Color.White } });
 
             visibilityMap.UpdateVisibilityMap(dungeon, lightMap, playerLocation, 10);
         }

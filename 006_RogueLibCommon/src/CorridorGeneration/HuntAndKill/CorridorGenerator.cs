@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.Drawing;
 using RogueLib.Common;
@@ -110,12 +109,12 @@ namespace RogueLib.CorridorGeneration.HuntAndKill
         }
 
         /// <summary>
-        /// Fills in dead ends, pass after pass, until SparsenessModifier percent of the corridor
-        /// cells are gone or no dead end is left.
+        /// Fills in dead ends with their passages, pass after pass, until SparsenessModifier
+        /// percent of the maze's cells are gone or no dead end is left.
         /// </summary>
         private void MakeSparse(DungeonMap dungeon)
         {
-            var cellsToRemove = dungeon.WalkableLocations.Count * SparsenessModifier / 100;
+            var cellsToRemove = (dungeon.Width - 1) / 2 * ((dungeon.Height - 1) / 2) * SparsenessModifier / 100;
 
             while (cellsToRemove > 0)
             {
@@ -127,6 +126,11 @@ namespace RogueLib.CorridorGeneration.HuntAndKill
                     if (cellsToRemove == 0) return;
                     if (CountOpenNeighbours(dungeon, deadEnd) != 1) continue;
 
+                    foreach (var direction in directions)
+                    {
+                        dungeon[direction.ApplyTransform(deadEnd)] = new WallTile();
+                    }
+
                     dungeon[deadEnd] = new WallTile();
                     cellsToRemove--;
                 }
@@ -134,8 +138,8 @@ namespace RogueLib.CorridorGeneration.HuntAndKill
         }
 
         /// <summary>
-        /// Carries DeadEndRemovalModifier percent of the dead ends on, a cell at a time, until the
-        /// corridor meets another open cell.
+        /// Carries DeadEndRemovalModifier percent of the dead ends on, a cell at a time and never
+        /// back onto their own new path, until the corridor meets another one.
         /// </summary>
         private void RemoveDeadEnds(DungeonMap dungeon)
         {
@@ -143,37 +147,46 @@ namespace RogueLib.CorridorGeneration.HuntAndKill
             {
                 if (CountOpenNeighbours(dungeon, deadEnd) != 1 || Rng.Next(100) >= DeadEndRemovalModifier) continue;
 
-                var current = deadEnd;
+                var path = new List<Point> { deadEnd };
                 Direction direction = null;
-                foreach (var candidate in directions)
-                {
-                    if (!dungeon[candidate.ApplyTransform(current)].IsObstacle) direction = Opposite(candidate);
-                }
-
                 while (true)
                 {
+                    var current = path[path.Count - 1];
                     var onwards = new List<Direction>();
                     foreach (var candidate in directions)
                     {
-                        var next = candidate.ApplyTransform(current);
-                        if (candidate != Opposite(direction) && IsInside(dungeon, next)) onwards.Add(candidate);
+                        var next = Step(candidate, current);
+                        if (IsInside(dungeon, next) && !path.Contains(next) && dungeon[candidate.ApplyTransform(current)].IsObstacle)
+                            onwards.Add(candidate);
                     }
 
+                    if (onwards.Count == 0) break;
                     if (!onwards.Contains(direction) || Rng.Next(100) < ChangeDirectionModifier)
                         direction = onwards[Rng.Next(onwards.Count)];
 
-                    current = direction.ApplyTransform(current);
-                    if (!dungeon[current].IsObstacle) break;
-
-                    dungeon[current] = new EmptyTile();
-                    if (CountOpenNeighbours(dungeon, current) > 1) break;
+                    var joined = !dungeon[Step(direction, current)].IsObstacle;
+                    path.Add(Carve(dungeon, current, direction));
+                    if (joined) break;
                 }
             }
         }
 
+        /// <summary>
+        /// The maze cells with one way out.
+        /// </summary>
         private static List<Point> FindDeadEnds(DungeonMap dungeon)
         {
-            return dungeon.WalkableLocations.FindAll(location => CountOpenNeighbours(dungeon, location) == 1);
+            var deadEnds = new List<Point>();
+            for (var y = 1; y < dungeon.Height - 1; y += 2)
+            {
+                for (var x = 1; x < dungeon.Width - 1; x += 2)
+                {
+                    var cell = new Point(x, y);
+                    if (!dungeon[cell].IsObstacle && CountOpenNeighbours(dungeon, cell) == 1) deadEnds.Add(cell);
+                }
+            }
+
+            return deadEnds;
         }
 
         private static int CountOpenNeighbours(DungeonMap dungeon, Point location)
@@ -206,11 +219,6 @@ namespace RogueLib.CorridorGeneration.HuntAndKill
         private static bool IsInside(DungeonMap dungeon, Point cell)
         {
             return cell.X > 0 && cell.Y > 0 && cell.X < dungeon.Width - 1 && cell.Y < dungeon.Height - 1;
-        }
-
-        private static Direction Opposite(Direction direction)
-        {
-            return directions[(Array.IndexOf(directions, direction) + 2) % directions.Length];
         }
     }
 }
