@@ -26,7 +26,7 @@ namespace FieldOfView.UnitTests.CircleFov
 
         /// <summary>
         /// The camera is at (0, 2) looking north, so row 0 is two tiles away and lies behind the
-        /// floor in row 1.
+        /// walls in row 1.
         /// </summary>
         [TestMethod]
         public void TestScanNorthToNortheastWithFullObstruction()
@@ -46,7 +46,7 @@ namespace FieldOfView.UnitTests.CircleFov
             // and the test expects it hidden.
             fov.ScanNorthToNortheast(map, new Point(0, 2), 2);
 
-            // The row 1 floor is open, yet no wall in row 0 is expected to be visible here.
+            // The row 1 walls block the view, so no floor in row 0 is expected to be visible here.
             Assert.IsFalse(fov.VisibleLocations.Contains(new Point(0, 0)));
             Assert.IsFalse(fov.VisibleLocations.Contains(new Point(1, 0)));
             Assert.IsFalse(fov.VisibleLocations.Contains(new Point(2, 0)));
@@ -55,8 +55,8 @@ namespace FieldOfView.UnitTests.CircleFov
         }
 
         /// <summary>
-        /// The wall at (1, 1) ends the scan's open span; it is expected to be visible itself while
-        /// row 0 behind it stays hidden.
+        /// The wall at (0, 1) and the floor at (1, 1) are both expected to be visible, while
+        /// row 0 behind them stays hidden.
         /// </summary>
         [TestMethod]
         public void TestScanNorthToNortheastEnteringObstruction()
@@ -79,7 +79,7 @@ namespace FieldOfView.UnitTests.CircleFov
         }
 
         /// <summary>
-        /// Starting on the wall at (0, 1) and leaving it onto the floor at (1, 1), the test expects
+        /// Starting on the floor at (0, 1) and running into the wall at (1, 1), the test expects
         /// (0, 0) straight above the camera to be visible.
         /// </summary>
         [TestMethod]
@@ -105,7 +105,7 @@ namespace FieldOfView.UnitTests.CircleFov
         }
 
         /// <summary>
-        /// The floor at (1, 2) between walls (0, 2) and (2, 2) forms a gap two rows up from the
+        /// The wall at (1, 2) between the floor at (0, 2) and (2, 2) stands two rows up from the
         /// camera at (0, 4).
         /// </summary>
         [TestMethod]
@@ -132,8 +132,8 @@ namespace FieldOfView.UnitTests.CircleFov
             // 5 and about 5.66 tiles away.
             fov.ScanNorthToNortheast(map, new Point(0, 4), 4);
 
-            // Seen through the gap, (0, 1), (1, 1) and (3, 1) are visible; (2, 1) lies in the
-            // shadow of (2, 2).
+            // Past the wall, (0, 1), (1, 1) and (3, 1) are visible; (2, 1) lies in the
+            // shadow of (1, 2).
             Assert.IsTrue(fov.VisibleLocations.Contains(new Point(0, 0)));
             Assert.IsFalse(fov.VisibleLocations.Contains(new Point(1, 0)));
             Assert.IsFalse(fov.VisibleLocations.Contains(new Point(2, 0)));

@@ -47,7 +47,7 @@ namespace FieldOfView.UnitTests.CircleFov
         }
 
         /// <summary>
-        /// The wall at (2,1) sits straight south of the viewer, and the floor at (1,1) lies on the
+        /// The floor at (2,1) sits straight south of the viewer, and the wall at (1,1) lies on the
         /// diagonal side.
         /// </summary>
         [TestMethod]
@@ -67,13 +67,13 @@ namespace FieldOfView.UnitTests.CircleFov
             Assert.IsTrue(fieldOfView.VisibleLocations.Contains(new System.Drawing.Point(1, 1)));
             Assert.IsFalse(fieldOfView.VisibleLocations.Contains(new System.Drawing.Point(0, 2)));
             Assert.IsFalse(fieldOfView.VisibleLocations.Contains(new System.Drawing.Point(1, 2)));
-            // (2,2), directly behind the wall at (2,1) along the octant's south edge, is expected
+            // (2,2), directly behind the floor at (2,1) along the octant's south edge, is expected
             // to be visible. The same edge behaviour is expected in the southeast octant at (0,2).
             Assert.IsTrue(fieldOfView.VisibleLocations.Contains(new System.Drawing.Point(2, 2)));
         }
 
         /// <summary>
-        /// The wall is on the diagonal side at (1,1), and straight south is open. Even so, the
+        /// The floor is on the diagonal side at (1,1), and straight south is a wall. Past both, the
         /// whole far row is expected to be hidden.
         /// </summary>
         [TestMethod]
@@ -98,7 +98,7 @@ namespace FieldOfView.UnitTests.CircleFov
 
         /// <summary>
         /// The 5x5 map with viewer (4,0) and radius 4 mirrors the southeast split case across the
-        /// vertical axis. The floor at (3,2) is the gap in the y = 2 wall row.
+        /// vertical axis. The wall at (3,2) stands alone in the y = 2 floor row.
         /// </summary>
         [TestMethod]
         public void TestScanSouthToSouthwestWithSplitObstruction()

@@ -41,7 +41,7 @@ namespace FieldOfView.UnitTests.CircleFov
             // Radius 2 reaches exactly the two rows y = 1 and y = 2 of this 3x3 map.
             fieldOfView.ScanSoutheastToSouth(map, new System.Drawing.Point(0, 0), 2);
 
-            // A floor row in front of a wall row still shows, and the wall row behind it is
+            // A wall row in front of a floor row still shows, and the floor row behind it is
             // expected to be hidden entirely.
             Assert.IsTrue(fieldOfView.VisibleLocations.Contains(new System.Drawing.Point(0, 1)));
             Assert.IsTrue(fieldOfView.VisibleLocations.Contains(new System.Drawing.Point(1, 1)));
@@ -51,8 +51,8 @@ namespace FieldOfView.UnitTests.CircleFov
         }
 
         /// <summary>
-        /// The near row starts with floor at x = 0 and ends with wall at x = 1, so the scan leaves
-        /// open ground and runs into a wall.
+        /// The near row starts with wall at x = 0 and ends with floor at x = 1, so the scan leaves
+        /// the wall and comes out onto open ground.
         /// </summary>
         [TestMethod]
         public void TestScanSoutheastToSouthLeavingObstruction()
@@ -68,8 +68,8 @@ namespace FieldOfView.UnitTests.CircleFov
             fieldOfView.ScanSoutheastToSouth(map, new System.Drawing.Point(0, 0), 2);
 
             Assert.IsTrue(fieldOfView.VisibleLocations.Contains(new System.Drawing.Point(0, 1)));
-            // The wall at (1,1) is itself reported visible. Only tiles behind it are expected to
-            // drop out.
+            // The floor at (1,1) is visible. The tiles behind, shaded by the wall at (0,1) or
+            // outside the circle, are expected to drop out.
             Assert.IsTrue(fieldOfView.VisibleLocations.Contains(new System.Drawing.Point(1, 1)));
             Assert.IsFalse(fieldOfView.VisibleLocations.Contains(new System.Drawing.Point(0, 2)));
             Assert.IsFalse(fieldOfView.VisibleLocations.Contains(new System.Drawing.Point(1, 2)));
@@ -77,8 +77,8 @@ namespace FieldOfView.UnitTests.CircleFov
         }
 
         /// <summary>
-        /// The near row starts with wall and ends with floor, so the scan moves from a wall into
-        /// open ground.
+        /// The near row starts with floor and ends with wall, so the scan moves from open ground
+        /// into a wall.
         /// </summary>
         [TestMethod]
         public void TestScanSoutheastToSouthEnteringObstruction()
@@ -95,16 +95,16 @@ namespace FieldOfView.UnitTests.CircleFov
 
             Assert.IsTrue(fieldOfView.VisibleLocations.Contains(new System.Drawing.Point(0, 1)));
             Assert.IsTrue(fieldOfView.VisibleLocations.Contains(new System.Drawing.Point(1, 1)));
-            // (0,2) lies straight south of the wall-covered (0,1), yet it is expected to be
-            // visible. That fixes how this octant treats the wall edge nearest its south boundary.
+            // (0,2) lies straight south of the floor at (0,1), so it is expected to be
+            // visible. The wall at (1,1) shades only the tiles beyond it.
             Assert.IsTrue(fieldOfView.VisibleLocations.Contains(new System.Drawing.Point(0, 2)));
             Assert.IsFalse(fieldOfView.VisibleLocations.Contains(new System.Drawing.Point(1, 2)));
             Assert.IsFalse(fieldOfView.VisibleLocations.Contains(new System.Drawing.Point(2, 2)));
         }
 
         /// <summary>
-        /// A 5x5 map with radius 4 gives four rows. The single floor tile at (1,2) is a gap in a
-        /// wall row, so light continues past it while its wall neighbours cast shade.
+        /// A 5x5 map with radius 4 gives four rows. The single wall tile at (1,2) stands in a
+        /// floor row, so light continues past it on both sides while it casts a shade.
         /// </summary>
         [TestMethod]
         public void TestScanSoutheastToSouthWithSplitObstruction()
@@ -136,8 +136,8 @@ namespace FieldOfView.UnitTests.CircleFov
             Assert.IsTrue(fieldOfView.VisibleLocations.Contains(new System.Drawing.Point(0, 3)));
             Assert.IsTrue(fieldOfView.VisibleLocations.Contains(new System.Drawing.Point(1, 3)));
             // (2,3) is expected to be hidden while (1,3) and (3,3) on either side are visible. The
-            // shade from the walls at (1,1) and (2,2) therefore has to be kept apart from the
-            // light through the gap.
+            // shade from the wall at (1,2) therefore has to be kept apart from the
+            // light on either side of it.
             Assert.IsFalse(fieldOfView.VisibleLocations.Contains(new System.Drawing.Point(2, 3)));
             Assert.IsTrue(fieldOfView.VisibleLocations.Contains(new System.Drawing.Point(3, 3)));
             Assert.IsTrue(fieldOfView.VisibleLocations.Contains(new System.Drawing.Point(0, 4)));

@@ -32,8 +32,8 @@ namespace FieldOfView.UnitTests.RoundedSquareFov
             // map.
             fov.ScanNorthToNortheast(map, new Point(0, 2), 2);
 
-            // Row 0 is all wall, but it sits only behind floor. Expecting it hidden fixes how the
-            // far row is treated.
+            // Row 0 is all floor, and it sits behind the walls of row 1, so it is expected hidden,
+            // while the walls themselves are seen.
             Assert.IsFalse(fov.VisibleLocations.Contains(new Point(0, 0)));
             Assert.IsFalse(fov.VisibleLocations.Contains(new Point(1, 0)));
             Assert.IsFalse(fov.VisibleLocations.Contains(new Point(2, 0)));
@@ -55,8 +55,8 @@ namespace FieldOfView.UnitTests.RoundedSquareFov
 
             fov.ScanNorthToNortheast(map, new Point(0, 2), 2);
 
-            // The wall at (1, 1) borders the floor at (0, 1). Row 0 behind both is expected
-            // hidden, the same as with no near wall.
+            // The floor at (1, 1) borders the wall at (0, 1). Row 0 behind both is expected
+            // hidden, the same as when both are walls.
             Assert.IsFalse(fov.VisibleLocations.Contains(new Point(0, 0)));
             Assert.IsFalse(fov.VisibleLocations.Contains(new Point(1, 0)));
             Assert.IsFalse(fov.VisibleLocations.Contains(new Point(2, 0)));
@@ -78,11 +78,11 @@ namespace FieldOfView.UnitTests.RoundedSquareFov
 
             fov.ScanNorthToNortheast(map, new Point(0, 2), 2);
 
-            // The wall at (0, 1) is straight above the origin. The tiles (0, 0) and (1, 0), which
-            // lie beyond it along the north edge, are still expected visible.
+            // The floor at (0, 1) is straight above the origin. The tiles (0, 0) and (1, 0), which
+            // lie beyond it along the north edge, are expected visible.
             Assert.IsTrue(fov.VisibleLocations.Contains(new Point(0, 0)));
             Assert.IsTrue(fov.VisibleLocations.Contains(new Point(1, 0)));
-            // (2, 0) lies beyond the northeast diagonal from the row-1 floor at (1, 1) and is
+            // (2, 0) lies beyond the northeast diagonal from the row-1 wall at (1, 1) and is
             // expected hidden.
             Assert.IsFalse(fov.VisibleLocations.Contains(new Point(2, 0)));
             Assert.IsTrue(fov.VisibleLocations.Contains(new Point(0, 1)));
@@ -114,8 +114,8 @@ namespace FieldOfView.UnitTests.RoundedSquareFov
             // 0.
             fov.ScanNorthToNortheast(map, new Point(0, 4), 4);
             
-            // The floor at (1, 2) opens a gap in the wall band. Tiles at (3, 1) and in the near
-            // columns stay visible, while (2, 1) and the right part of row 0 fall in shadow.
+            // The wall at (1, 2) stands alone in the floor. Tiles at (3, 1) and in the near
+            // columns stay visible, while (2, 1) and the right part of row 0 fall in its shadow.
             Assert.IsTrue(fov.VisibleLocations.Contains(new Point(0, 0)));
             Assert.IsTrue(fov.VisibleLocations.Contains(new Point(1, 0)));
             Assert.IsFalse(fov.VisibleLocations.Contains(new Point(2, 0)));

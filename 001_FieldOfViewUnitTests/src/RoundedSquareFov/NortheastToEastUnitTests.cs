@@ -32,9 +32,9 @@ namespace FieldOfView.UnitTests.RoundedSquareFov
             // edge of the 3x3 map.
             fov.ScanNortheastToEast(map, new Point(0, 2), 2);
 
-            // Column 2 is behind nothing but floor here, yet it is expected hidden. The walls
-            // themselves are the column that ends the scan, so the assertions fix how far edge
-            // walls count.
+            // Column 2 is floor behind the walls of column 1, so it is expected hidden. The walls
+            // themselves are the column that ends the scan, and each of them is expected to
+            // be seen.
             Assert.IsFalse(fov.VisibleLocations.Contains(new Point(2, 0)));
             Assert.IsTrue(fov.VisibleLocations.Contains(new Point(1, 1)));
             Assert.IsFalse(fov.VisibleLocations.Contains(new Point(2, 1)));
@@ -60,8 +60,8 @@ namespace FieldOfView.UnitTests.RoundedSquareFov
 
             Assert.IsFalse(fov.VisibleLocations.Contains(new Point(2, 0)));
             Assert.IsTrue(fov.VisibleLocations.Contains(new Point(1, 1)));
-            // The wall at (1, 2) sits next to the origin, so tiles behind it in the low rows would
-            // be shadowed. These assertions nonetheless expect (2, 1) and (2, 2) to be visible.
+            // The floor at (1, 2) sits next to the origin, so the tiles behind it in the low rows
+            // are not shadowed. These assertions expect (2, 1) and (2, 2) to be visible.
             Assert.IsTrue(fov.VisibleLocations.Contains(new Point(2, 1)));
             Assert.IsTrue(fov.VisibleLocations.Contains(new Point(1, 2)));
             Assert.IsTrue(fov.VisibleLocations.Contains(new Point(2, 2)));
@@ -83,8 +83,8 @@ namespace FieldOfView.UnitTests.RoundedSquareFov
 
             Assert.IsFalse(fov.VisibleLocations.Contains(new Point(2, 0)));
             Assert.IsTrue(fov.VisibleLocations.Contains(new Point(1, 1)));
-            // The near wall at (1, 1) is expected to stay visible itself while shading (2, 1) and
-            // (2, 0) behind it.
+            // The near wall at (1, 2) is expected to stay visible itself while shading (2, 2) and
+            // (2, 1) behind it.
             Assert.IsFalse(fov.VisibleLocations.Contains(new Point(2, 1)));
             Assert.IsTrue(fov.VisibleLocations.Contains(new Point(1, 2)));
             Assert.IsFalse(fov.VisibleLocations.Contains(new Point(2, 2))); 
@@ -114,8 +114,8 @@ namespace FieldOfView.UnitTests.RoundedSquareFov
             // The origin (0, 4) is the bottom-left tile and radius 4 reaches column 4.
             fov.ScanNortheastToEast(map, new Point(0, 4), 4);
 
-            // The floor gap at (2, 3) lets the scan continue past the near walls. (3, 1) and (2,
-            // 2) are seen through it, while the tiles beside them stay hidden.
+            // The wall at (2, 3) shades the tiles behind it, (3, 2) and (4, 2). (3, 1) and (2,
+            // 2) are seen past it, while (4, 0) and (4, 1) lie outside the rounded square.
             Assert.IsFalse(fov.VisibleLocations.Contains(new Point(4, 0)));
             Assert.IsTrue(fov.VisibleLocations.Contains(new Point(3, 1)));
             Assert.IsFalse(fov.VisibleLocations.Contains(new Point(4, 1)));

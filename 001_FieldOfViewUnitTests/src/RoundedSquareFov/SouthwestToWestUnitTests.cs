@@ -17,8 +17,8 @@ namespace FieldOfView.UnitTests.RoundedSquareFov
         public TestContext TestContext { get; set; }
 
         /// <summary>
-        /// Column 1, the nearer column, is all floor and column 0 is all wall. The asserts require
-        /// both floor cells to be reported and none of the far walls.
+        /// Column 1, the nearer column, is all wall and column 0 is all floor. The asserts require
+        /// both wall cells to be reported and none of the floor behind them.
         /// </summary>
         [TestMethod]
         public void TestScanSouthwestToWestWithFullObstruction()
@@ -44,7 +44,7 @@ namespace FieldOfView.UnitTests.RoundedSquareFov
         }
 
         /// <summary>
-        /// A wall at (1,0) starts the nearer column and floor follows it. Everything up to (0,1)
+        /// A wall at (1,1) starts the nearer column and floor follows it. Everything up to (0,1)
         /// must be seen, while (0,2), at the octant's outer edge, stays hidden.
         /// </summary>
         [TestMethod]
@@ -71,7 +71,7 @@ namespace FieldOfView.UnitTests.RoundedSquareFov
 
         /// <summary>
         /// This mirrors the test above, with the wall moved to the far end of the nearer column at
-        /// (1,1). Both cells of column 1 must be seen, but no cell of column 0.
+        /// (1,0). Both cells of column 1 must be seen, but no cell of column 0.
         /// </summary>
         [TestMethod]
         public void TestScanSouthwestToWestEnteringObstruction()
@@ -96,7 +96,7 @@ namespace FieldOfView.UnitTests.RoundedSquareFov
         }
 
         /// <summary>
-        /// The single floor cell (2,1) is the only gap in a column of walls. Through it the scan
+        /// The single wall cell (2,1) is the only obstacle in a column of floor. Past it the scan
         /// must reach (2,2) and (1,3), while the cells beside them at (0,2), (1,2), (0,3) and (0,4)
         /// stay hidden.
         /// </summary>

@@ -36,10 +36,10 @@ namespace FieldOfView.UnitTests.RoundedSquareFov
             // column 0, the far edge of the map.
             fov.ScanWestToNorthwest(map, new Point(2, 2), 2);
 
-            // The wall column at x = 0 lies behind the floor column, so (0, 0) is hidden.
+            // The floor column at x = 0 lies behind the wall column, so (0, 0) is hidden.
             Assert.IsFalse(fov.VisibleLocations.Contains(new Point(0, 0)));
             Assert.IsFalse(fov.VisibleLocations.Contains(new Point(0, 1)));
-            // Floor tiles next to the origin stay visible. Only tiles beyond the wall column are
+            // Wall tiles next to the origin stay visible. Only tiles beyond the wall column are
             // hidden.
             Assert.IsTrue(fov.VisibleLocations.Contains(new Point(1, 1)));
             Assert.IsFalse(fov.VisibleLocations.Contains(new Point(0, 2)));
@@ -61,8 +61,8 @@ namespace FieldOfView.UnitTests.RoundedSquareFov
             fov.ScanWestToNorthwest(map, new Point(2, 2), 2);
 
             Assert.IsFalse(fov.VisibleLocations.Contains(new Point(0, 0)));
-            // With (1, 2) a wall, the walls at (0, 1) and (0, 2) are still expected to be visible.
-            // This case checks that a row that starts in obstruction still marks the cells it
+            // With (1, 2) open, the floor at (0, 1) and (0, 2) is expected to be visible.
+            // This case checks that a column that runs into an obstruction still marks the cells it
             // reaches.
             Assert.IsTrue(fov.VisibleLocations.Contains(new Point(0, 1)));
             Assert.IsTrue(fov.VisibleLocations.Contains(new Point(1, 1)));
@@ -85,7 +85,7 @@ namespace FieldOfView.UnitTests.RoundedSquareFov
             fov.ScanWestToNorthwest(map, new Point(2, 2), 2);
 
             Assert.IsFalse(fov.VisibleLocations.Contains(new Point(0, 0)));
-            // A wall at (1, 1) blocks the upper part of the octant, so only the near row stays
+            // A wall at (1, 2) blocks the lower part of the octant, so only the near column stays
             // visible.
             Assert.IsFalse(fov.VisibleLocations.Contains(new Point(0, 1)));
             Assert.IsTrue(fov.VisibleLocations.Contains(new Point(1, 1)));
@@ -118,8 +118,8 @@ namespace FieldOfView.UnitTests.RoundedSquareFov
             // column 0.
             fov.ScanWestToNorthwest(map, new Point(4, 4), 4);
 
-            // The floor gap at (2, 3) splits the wall mass into an upper and a lower shadow. Tiles
-            // behind either part are hidden, while (1, 1) is visible through the gap.
+            // The wall at (2, 3) casts a shadow over (1, 2) and (0, 2); (0, 0) and (0, 1) lie
+            // outside the rounded square, while (1, 1) is visible past the wall.
             Assert.IsFalse(fov.VisibleLocations.Contains(new Point(0, 0)));
             Assert.IsFalse(fov.VisibleLocations.Contains(new Point(0, 1)));
             Assert.IsTrue(fov.VisibleLocations.Contains(new Point(1, 1)));

@@ -48,7 +48,7 @@ namespace FieldOfView.UnitTests.SquareFov
         }
 
         /// <summary>
-        /// The wall at (1,1) sits on the row's diagonal edge, so only tiles in its shade, (0,0) and
+        /// The wall at (0,1) sits straight north of the viewer, so only tiles in its shade, (0,0) and
         /// (1,0), are expected to drop out.
         /// </summary>
         [TestMethod]
@@ -74,7 +74,7 @@ namespace FieldOfView.UnitTests.SquareFov
         }
 
         /// <summary>
-        /// Here the wall is on the straight-north edge at (0,1), yet the far tiles (0,0) and (1,0)
+        /// Here the wall is on the diagonal edge at (1,1), so the far tiles (0,0) and (1,0)
         /// are expected to be visible and only (2,0) hidden.
         /// </summary>
         [TestMethod]
@@ -98,8 +98,8 @@ namespace FieldOfView.UnitTests.SquareFov
         }
 
         /// <summary>
-        /// Radius 4 from (0,4) spans rows y = 3 down to y = 0. The floor at (1,2) is a gap in the y
-        /// = 2 wall row, letting light through to the rows beyond.
+        /// Radius 4 from (0,4) spans rows y = 3 down to y = 0. The wall at (1,2) stands in the y
+        /// = 2 floor row, casting a shade on the rows beyond.
         /// </summary>
         [TestMethod]
         public void TestScanNorthToNortheastWithSplitObstruction()
@@ -133,8 +133,8 @@ namespace FieldOfView.UnitTests.SquareFov
             Assert.IsTrue(fieldOfView.VisibleLocations.Contains(new System.Drawing.Point(4, 0)));
             Assert.IsTrue(fieldOfView.VisibleLocations.Contains(new System.Drawing.Point(0, 1)));
             Assert.IsTrue(fieldOfView.VisibleLocations.Contains(new System.Drawing.Point(1, 1)));
-            // (2,1) is the only hidden tile in its row. The walls at (1,2) and (2,2) on either
-            // side of the gap shade only that column.
+            // (2,1) is the only hidden tile in its row. The wall at (1,2) below it
+            // shades only that column.
             Assert.IsFalse(fieldOfView.VisibleLocations.Contains(new System.Drawing.Point(2, 1)));
             Assert.IsTrue(fieldOfView.VisibleLocations.Contains(new System.Drawing.Point(3, 1)));
             Assert.IsTrue(fieldOfView.VisibleLocations.Contains(new System.Drawing.Point(0, 2)));

@@ -43,7 +43,7 @@ namespace FieldOfView.UnitTests.SquareFov
 
             fov.ScanSouthwestToWest(map, new Point(2, 0), 2);
 
-            // The wall column 0 sits behind the open column 1 and is expected hidden in every row.
+            // The open column 0 sits behind the wall column 1 and is expected hidden in every row.
             Assert.IsFalse(fov.VisibleLocations.Contains(new Point(0, 0)));
             Assert.IsTrue(fov.VisibleLocations.Contains(new Point(1, 0)));
             Assert.IsFalse(fov.VisibleLocations.Contains(new Point(0, 1)));
@@ -52,7 +52,7 @@ namespace FieldOfView.UnitTests.SquareFov
         }
 
         /// <summary>
-        /// The scan starts on the wall at (1, 0) and then leaves it onto the floor at (1, 1), so
+        /// The scan starts on the wall at (1, 1) and then leaves it onto the floor at (1, 0), so
         /// tiles seen past the open tile in column 0 become visible.
         /// </summary>
         [TestMethod]
@@ -69,7 +69,7 @@ namespace FieldOfView.UnitTests.SquareFov
 
             fov.ScanSouthwestToWest(map, new Point(2, 0), 2);
 
-            // (0, 0) and (0, 1) are expected visible past the wall at (1, 0), but (0, 2) remains
+            // (0, 0) and (0, 1) are expected visible past the floor at (1, 0), but (0, 2) remains
             // in shadow.
             Assert.IsTrue(fov.VisibleLocations.Contains(new Point(0, 0)));
             Assert.IsTrue(fov.VisibleLocations.Contains(new Point(1, 0)));
@@ -79,7 +79,7 @@ namespace FieldOfView.UnitTests.SquareFov
         }
 
         /// <summary>
-        /// The wall at (1, 1) blocks the diagonal, yet the corner (0, 2) behind it is expected
+        /// The wall at (1, 0) blocks the row beside the camera; the corner (0, 2) is expected
         /// visible while (0, 0) and (0, 1) are not.
         /// </summary>
         [TestMethod]
@@ -104,7 +104,7 @@ namespace FieldOfView.UnitTests.SquareFov
         }
 
         /// <summary>
-        /// On a 5 by 5 map, the floor at (2, 1) between walls (1, 1) and (3, 1) opens a gap toward
+        /// On a 5 by 5 map, the wall at (2, 1) between floor at (1, 1) and (3, 1) casts a shade toward
         /// the bottom-left.
         /// </summary>
         [TestMethod]
@@ -132,7 +132,7 @@ namespace FieldOfView.UnitTests.SquareFov
             fov.ScanSouthwestToWest(map, new Point(4, 0), 4);
 
             // Row 0 and row 1 are visible in full; (0, 2), (1, 2) and (0, 3) are shadowed, while
-            // the tiles on the line through the gap, (2, 2), (1, 3) and (0, 4), are seen.
+            // the tiles on the line past the wall, (2, 2), (1, 3) and (0, 4), are seen.
             Assert.IsTrue(fov.VisibleLocations.Contains(new Point(0, 0)));
             Assert.IsTrue(fov.VisibleLocations.Contains(new Point(1, 0)));
             Assert.IsTrue(fov.VisibleLocations.Contains(new Point(2, 0)));

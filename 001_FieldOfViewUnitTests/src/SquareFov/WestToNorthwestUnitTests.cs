@@ -24,8 +24,8 @@ namespace FieldOfView.UnitTests.SquareFov
         #region Tests
 
         /// <summary>
-        /// The obstruction at column 0 lies right behind the floor at column 1, so the floor tiles
-        /// are visible but the wall tiles behind them are not.
+        /// The floor at column 0 lies right behind the walls at column 1, so the wall tiles
+        /// are visible but the floor tiles behind them are not.
         /// </summary>
         [TestMethod]
         public void TestScanWestToNorthwestWithFullObstruction()
@@ -55,7 +55,7 @@ namespace FieldOfView.UnitTests.SquareFov
         }
 
         /// <summary>
-        /// The wall at (1, 2) blocks the row beside the camera, yet the test expects it and the
+        /// The floor at (1, 2) keeps the row beside the camera open, so the test expects it and the
         /// tiles beyond it on that edge to be seen while (0, 0) stays hidden.
         /// </summary>
         [TestMethod]
@@ -73,8 +73,8 @@ namespace FieldOfView.UnitTests.SquareFov
             fov.ScanWestToNorthwest(map, new Point(2, 2), 2);
 
             Assert.IsFalse(fov.VisibleLocations.Contains(new Point(0, 0)));
-            // The obstruction at (0, 1) is seen past the floor at (1, 1), showing that the walls
-            // that end a view are themselves reported visible.
+            // The floor at (0, 1) is seen past the open (1, 2), and the wall at (1, 1) beside it
+            // is itself reported visible.
             Assert.IsTrue(fov.VisibleLocations.Contains(new Point(0, 1)));
             Assert.IsTrue(fov.VisibleLocations.Contains(new Point(1, 1)));
             Assert.IsTrue(fov.VisibleLocations.Contains(new Point(0, 2)));
@@ -82,7 +82,7 @@ namespace FieldOfView.UnitTests.SquareFov
         }
 
         /// <summary>
-        /// Here the scan starts on a wall at (1, 1) and then moves onto the floor at (1, 2), so the
+        /// Here the scan starts on a wall at (1, 2) and then moves onto the floor at (1, 1), so the
         /// shadow must end where the open tile begins.
         /// </summary>
         [TestMethod]
@@ -100,7 +100,7 @@ namespace FieldOfView.UnitTests.SquareFov
             fov.ScanWestToNorthwest(map, new Point(2, 2), 2);
 
             // The far corner (0, 0) is expected to be visible, while (0, 1) and (0, 2) sit in the
-            // shadow of the walls at (1, 1) and (1, 2).
+            // shadow of the wall at (1, 2).
             Assert.IsTrue(fov.VisibleLocations.Contains(new Point(0, 0)));
             Assert.IsFalse(fov.VisibleLocations.Contains(new Point(0, 1)));
             Assert.IsTrue(fov.VisibleLocations.Contains(new Point(1, 1)));
@@ -109,8 +109,8 @@ namespace FieldOfView.UnitTests.SquareFov
         }
 
         /// <summary>
-        /// On a 5 by 5 map, the single floor tile at (2, 3) between walls (3, 3) and (1, 3) splits
-        /// the view into a narrow gap that reaches back to column 0.
+        /// On a 5 by 5 map, the single wall tile at (2, 3) between floor at (3, 3) and (1, 3) casts
+        /// a narrow shadow that reaches back to column 0.
         /// </summary>
         [TestMethod]
         public void TestScanWestToNorthwestWithSplitObstruction()
@@ -137,8 +137,8 @@ namespace FieldOfView.UnitTests.SquareFov
             // square range.
             fov.ScanWestToNorthwest(map, new Point(4, 4), 4);
 
-            // Tiles (0, 0), (1, 1) and (2, 2) lie on the diagonal through the gap at (2, 3) and
-            // stay visible, while (0, 1), (0, 2) and (1, 2) fall in shadow.
+            // Tiles (0, 0), (1, 1) and (2, 2) lie on the open diagonal above the wall at (2, 3) and
+            // stay visible, while (0, 1), (0, 2) and (1, 2) fall in its shadow.
             Assert.IsTrue(fov.VisibleLocations.Contains(new Point(0, 0)));
             Assert.IsFalse(fov.VisibleLocations.Contains(new Point(0, 1)));
             Assert.IsTrue(fov.VisibleLocations.Contains(new Point(1, 1)));
