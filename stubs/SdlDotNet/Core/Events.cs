@@ -19,11 +19,6 @@ namespace SdlDotNet.Core
     {
         private static bool quitRequested;
 
-        static Events()
-        {
-            Fps = 60;
-        }
-
         public static event EventHandler<KeyboardEventArgs> KeyboardDown;
 
         public static event EventHandler<TickEventArgs> Tick;
@@ -35,7 +30,7 @@ namespace SdlDotNet.Core
         /// <summary>
         /// How many times a second Run raises Tick.
         /// </summary>
-        public static int Fps { get; set; }
+        public static int Fps { get; set; } = 60;
 
         /// <summary>
         /// Raises KeyboardDown for key presses, Quit when the window is closed and VideoResize when

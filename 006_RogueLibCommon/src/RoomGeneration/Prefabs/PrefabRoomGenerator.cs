@@ -33,7 +33,8 @@ namespace RogueLib.RoomGeneration.Prefabs
 
         /// <summary>
         /// Places between MinNoOfRooms and MaxNoOfRooms rooms, each where its walls touch a
-        /// corridor from outside and cover no open cell, so no corridor is cut. Returns the rooms' floor rectangles, inside their walls.
+        /// corridor from outside and cover no open cell, so no corridor is cut. Returns the rooms'
+        /// floor rectangles, inside their walls.
         /// </summary>
         public List<Rectangle> Generate(DungeonMap dungeon)
         {
