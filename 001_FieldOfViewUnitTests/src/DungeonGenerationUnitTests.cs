@@ -103,12 +103,13 @@ namespace FieldOfView.UnitTests
             foreach (var location in new Map(9, 9).Locations)
                 if (dungeon[location] is ClosedDoorTile) doors.Add(location);
             Assert.AreEqual(2, doors.Count);
-            Assert.IsTrue(doors[0].X != doors[1].X && doors[0].Y != doors[1].Y || doors[0].X == doors[1].X && doors[0].X != 2 && doors[0].X != 6 || doors[0].Y == doors[1].Y && doors[0].Y != 2 && doors[0].Y != 6, "two doors in one wall");
             foreach (var door in doors)
             {
                 Assert.IsTrue(Rectangle.Inflate(room, 1, 1).Contains(door) && !room.Contains(door));
-                Assert.IsTrue(door.X >= 3 && door.X <= 5 || door.Y >= 3 && door.Y <= 5, "door in a corner");
+                Assert.IsTrue(door.X >= room.Left && door.X < room.Right || door.Y >= room.Top && door.Y < room.Bottom, "door in a corner");
             }
+            var walls = doors.ConvertAll(door => door.Y == room.Top - 1 ? "north" : door.Y == room.Bottom ? "south" : door.X == room.Left - 1 ? "west" : "east");
+            Assert.AreNotEqual(walls[0], walls[1], "two doors in one wall");
         }
 
         private static bool HasOpenSquare(DungeonMap dungeon, int size)
