@@ -64,12 +64,12 @@ namespace RogueLib.Common.Lighting
                 }
             }
 
-            cells = CreateDarkCells(dungeon.Width, dungeon.Height);
+            cells = new LightCell[dungeon.Width, dungeon.Height];
             for (var y = 0; y < dungeon.Height; y++)
             {
                 for (var x = 0; x < dungeon.Width; x++)
                 {
-                    cells[x, y].Colour = Color.FromArgb(ToChannel(red[x, y]), ToChannel(green[x, y]), ToChannel(blue[x, y]));
+                    cells[x, y] = new LightCell { Colour = Color.FromArgb(ToChannel(red[x, y]), ToChannel(green[x, y]), ToChannel(blue[x, y])) };
                 }
             }
         }
