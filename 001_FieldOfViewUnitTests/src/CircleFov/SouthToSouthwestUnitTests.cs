@@ -64,7 +64,7 @@ namespace FieldOfView.UnitTests.CircleFov
             fieldOfView.ScanSouthToSouthwest(map, new System.Drawing.Point(2, 0), 2);
 
             Assert.IsTrue(fieldOfView.VisibleLocations.Contains(new System.Drawing.Point(1, 1)));
-            Assert.IsTrue(fieldOfView.VisibleLocations.Contains(new System.Drawing.Point(1, 1)));
+            Assert.IsTrue(fieldOfView.VisibleLocations.Contains(new System.Drawing.Point(2, 1)));
             Assert.IsFalse(fieldOfView.VisibleLocations.Contains(new System.Drawing.Point(0, 2)));
             Assert.IsFalse(fieldOfView.VisibleLocations.Contains(new System.Drawing.Point(1, 2)));
             // (2,2), directly behind the floor at (2,1) along the octant's south edge, is expected

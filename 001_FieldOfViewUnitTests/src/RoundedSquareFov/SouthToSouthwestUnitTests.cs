@@ -62,8 +62,7 @@ namespace FieldOfView.UnitTests.RoundedSquareFov
 
             // Assert
             Assert.IsTrue(fov.VisibleLocations.Contains(new Point(1, 1)));
-            // This checks (1, 1) a second time, so (2, 1) is not checked in this test.
-            Assert.IsTrue(fov.VisibleLocations.Contains(new Point(1, 1)));
+            Assert.IsTrue(fov.VisibleLocations.Contains(new Point(2, 1)));
             // (0, 2) lies behind the diagonal wall and at the rounded edge of radius 2.
             Assert.IsFalse(fov.VisibleLocations.Contains(new Point(0, 2)));
             Assert.IsTrue(fov.VisibleLocations.Contains(new Point(1, 2)));

@@ -54,7 +54,7 @@ namespace FieldOfView.UnitTests.SquareFov
             fov.ScanSouthToSouthwest(map, new Point(2, 0), 2);
 
             Assert.IsTrue(fov.VisibleLocations.Contains(new Point(1, 1)));
-            Assert.IsTrue(fov.VisibleLocations.Contains(new Point(1, 1)));
+            Assert.IsTrue(fov.VisibleLocations.Contains(new Point(2, 1)));
             // The expectations fall the opposite way from the row-1 layout: the far diagonal cell
             // (0,2) is hidden, and the cells under the south edge, (1,2) and (2,2), are visible.
             Assert.IsFalse(fov.VisibleLocations.Contains(new Point(0, 2)));
