@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Xml.Serialization;
@@ -29,6 +30,8 @@ namespace FieldOfView.UnitTests
 
             Assert.AreEqual(tileMaps.Count, readBack.Count);
             foreach (var tileMap in tileMaps) Assert.AreEqual(tileMap, readBack[tileMap.Name]);
+            Assert.IsTrue(new HashSet<TileMap>(tileMaps).SetEquals(readBack));
+            Assert.AreEqual(0, SerializationHelper.FromXml<TileMapCollection>("<TileMapCollection />").Count);
         }
 
         [TestMethod]

@@ -49,7 +49,8 @@ namespace RogueLib.Common.OpenGl {
 		}
 
 		public override int GetHashCode() {
-			return base.GetHashCode();
+			// Maps that Equals reports equal share their Name, so it alone gives them one hash code.
+			return this.Name == null ? 0 : this.Name.GetHashCode();
 		}
 	}
 }

@@ -55,11 +55,11 @@ namespace RogueLib.Common.OpenGl {
 					Gl.glTexParameteri( Gl.GL_TEXTURE_2D, Gl.GL_TEXTURE_MAG_FILTER, Gl.GL_LINEAR );
 					Gl.glTexParameterf( Gl.GL_TEXTURE_2D, Gl.GL_TEXTURE_WRAP_S, Gl.GL_REPEAT );
 					Gl.glTexParameterf( Gl.GL_TEXTURE_2D, Gl.GL_TEXTURE_WRAP_T, Gl.GL_REPEAT );
-					// The DevIL image is deleted only after a successful load; the pixel data has
-					// already been copied into the bound texture by glTexImage2D.
-					Il.ilDeleteImages( 1, ref image );
 					item.GlTextureName = this.textureNames[index];
 				}
+				// The DevIL image is deleted whether or not it loaded; the pixel data of a loaded one
+				// has already been copied into the bound texture by glTexImage2D.
+				Il.ilDeleteImages( 1, ref image );
 				++index;
 			}
 		}
@@ -70,8 +70,11 @@ namespace RogueLib.Common.OpenGl {
 
 		void IXmlSerializable.ReadXml( XmlReader reader ) {
 			// Steps past the collection's start element; each TileMap element is then read until
-			// the closing element of the collection is reached.
+			// the closing element of the collection is reached. An empty element has no closing
+			// element and holds no tile maps.
+			var isEmpty = reader.IsEmptyElement;
 			reader.Read();
+			if( isEmpty ) return;
 			var serializer = new XmlSerializer( typeof( TileMap ) );
 			// Add throws on a duplicate Name, since Name is the collection key.
 			while( reader.NodeType != XmlNodeType.EndElement )
