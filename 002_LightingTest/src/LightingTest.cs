@@ -21,7 +21,7 @@ namespace LightingTest
 {
     public class LightingTest
     {
-        private const int horizonalTileCount = 9;
+        private const int horizontalTileCount = 9;
         private const string resourcePath = "Resources";
         private Surface characterTileset;
         private Rectangle clipRectangle;
@@ -391,7 +391,7 @@ namespace LightingTest
         private Rectangle GetSourceRectangle(int tileIndex)
         {
             return new Rectangle(
-                tileIndex % horizonalTileCount * tileBounds.Width, tileIndex / horizonalTileCount * tileBounds.Height,
+                tileIndex % horizontalTileCount * tileBounds.Width, tileIndex / horizontalTileCount * tileBounds.Height,
                 tileBounds.Width, tileBounds.Height);
         }
 
@@ -443,7 +443,7 @@ namespace LightingTest
         /// </summary>
         private void UpdateLightingAndVisibility()
         {
-            clipRectangle = CalculateClipRecangle();
+            clipRectangle = CalculateClipRectangle();
 
             lightMap.UpdateLightMap(dungeon, new List<LightSource> { new LightSource { Location = playerLocation, Radius = 4, Colour = Color.White } });
 
@@ -457,7 +457,7 @@ namespace LightingTest
         /// + 9 = 22 and top 0. Only the near edges shift; at the bottom or right edge the window is
         /// just cut at the map size, so it shrinks instead of sliding.
         /// </summary>
-        private Rectangle CalculateClipRecangle()
+        private Rectangle CalculateClipRectangle()
         {
             int top = playerLocation.Y - viewPortBounds.Height;
             int bottom = playerLocation.Y + viewPortBounds.Height;

@@ -249,7 +249,7 @@ namespace RogueLib.Game
 
 		void UpdateLightingAndVisibility()
 		{
-			UpdateClipRecangle();
+			UpdateClipRectangle();
 			this.lightMap.UpdateLightMap(dungeon, new List<LightSource> {
             new LightSource {
                 Location = playerLocation,
@@ -372,7 +372,7 @@ namespace RogueLib.Game
 				tileSize.Width, tileSize.Height);
 		}
 
-		void UpdateClipRecangle()
+		void UpdateClipRectangle()
 		{
 			// The window reaches a full view size on each side of the player, and an overflow past
 			// the top is carried to the bottom. With the 62x46 dungeon, player y=10 gives top=-36,

@@ -7,8 +7,7 @@ namespace FieldOfView.UnitTests.SquareFov
     [TestClass]
     [SuppressMessage("Microsoft.Naming", "CA1709:IdentifiersShouldBeCasedCorrectly", MessageId = "NW", Justification = "For C# it's likely the cleanest representation of the direction")]
     [SuppressMessage("Microsoft.Naming", "CA1709:IdentifiersShouldBeCasedCorrectly", MessageId = "To", Justification = "This is likely the cleanest way to represent the directions.")]
-    [SuppressMessage("Microsoft.Naming", "CA1703:ResourceStringsShouldBeSpelledCorrectly", MessageId = "Southeat", Justification = "This file maps to the method names they are testing.")]
-    public class EastToSoutheatUnitTests
+    public class EastToSoutheastUnitTests
     {
         public TestContext TestContext { get; set; }
 
