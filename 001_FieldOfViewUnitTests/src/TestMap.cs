@@ -6,16 +6,14 @@ using RogueLib.Common.Dungeon.Tiles;
 namespace FieldOfView.Tiles
 {
     /// <summary>
-    /// The tile labels the tests use. Wall, CleanFloor and Void block; the others are open.
+    /// The tile labels the tests use. Wall and Void block; the others are open.
     /// </summary>
     public enum TileType
     {
         Wall,
-        CleanFloor,
         Void,
         Floor,
         Empty,
-        StoneWall,
         FullWall,
         LargeObstruction
     }
@@ -24,7 +22,7 @@ namespace FieldOfView.Tiles
     {
         public static Tile BuildTile(TileType type)
         {
-            if (type == TileType.Wall || type == TileType.CleanFloor || type == TileType.Void) return new WallTile();
+            if (type == TileType.Wall || type == TileType.Void) return new WallTile();
             return new EmptyTile();
         }
     }

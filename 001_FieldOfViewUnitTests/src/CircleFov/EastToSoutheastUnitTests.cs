@@ -17,19 +17,19 @@ namespace FieldOfView.UnitTests.CircleFov
         public void TestScanEastToSoutheastWithFullObstruction()
         {
             // Row 0 and the diagonal bound this octant, so only tiles with y no greater than x are
-            // placed; a wall in column 2 should be seen only where light reaches it.
+            // placed; the walls in column 1 hide all of column 2.
             var map = new Map(3, 3);
-            map[1, 0] = TileBuilder.BuildTile(TileType.CleanFloor);
-            map[2, 0] = TileBuilder.BuildTile(TileType.StoneWall);
-            map[1, 1] = TileBuilder.BuildTile(TileType.CleanFloor);
-            map[2, 1] = TileBuilder.BuildTile(TileType.StoneWall);
-            map[2, 2] = TileBuilder.BuildTile(TileType.StoneWall);
+            map[1, 0] = TileBuilder.BuildTile(TileType.Wall);
+            map[2, 0] = TileBuilder.BuildTile(TileType.Floor);
+            map[1, 1] = TileBuilder.BuildTile(TileType.Wall);
+            map[2, 1] = TileBuilder.BuildTile(TileType.Floor);
+            map[2, 2] = TileBuilder.BuildTile(TileType.Floor);
 
             var fov = new ShadowCastingFov{FovShape = FovShapeType.Circular};
             fov.ScanEastToSoutheast(map, new Point(0, 0), 2);
             Assert.IsTrue(fov.VisibleLocations.Contains(new Point(1, 0)));
-            // With radius 2 the corner-ish wall at (2, 0) is expected unseen under the circle
-            // shape, while the square and rounded-square tests treat similar reach differently.
+            // (2, 0) is in reach at radius 2 on the axis, and unseen only because the wall at
+            // (1, 0) stands in front of it.
             Assert.IsFalse(fov.VisibleLocations.Contains(new Point(2, 0)));
             Assert.IsTrue(fov.VisibleLocations.Contains(new Point(1, 1)));
             Assert.IsFalse(fov.VisibleLocations.Contains(new Point(2, 1)));
@@ -40,17 +40,17 @@ namespace FieldOfView.UnitTests.CircleFov
         public void TestScanEastToSoutheastLeavingObstruction()
         {
             var map = new Map(3, 3);
-            map[1, 0] = TileBuilder.BuildTile(TileType.StoneWall);
-            map[2, 0] = TileBuilder.BuildTile(TileType.StoneWall);
-            map[1, 1] = TileBuilder.BuildTile(TileType.CleanFloor);
-            map[2, 1] = TileBuilder.BuildTile(TileType.StoneWall);
-            map[2, 2] = TileBuilder.BuildTile(TileType.StoneWall);
+            map[1, 0] = TileBuilder.BuildTile(TileType.Floor);
+            map[2, 0] = TileBuilder.BuildTile(TileType.Floor);
+            map[1, 1] = TileBuilder.BuildTile(TileType.Wall);
+            map[2, 1] = TileBuilder.BuildTile(TileType.Floor);
+            map[2, 2] = TileBuilder.BuildTile(TileType.Floor);
 
             var fov = new ShadowCastingFov { FovShape = FovShapeType.Circular };
             fov.ScanEastToSoutheast(map, new Point(0, 0), 2);
             Assert.IsTrue(fov.VisibleLocations.Contains(new Point(1, 0)));
-            // A wall at (1, 0) does not hide the wall behind it at (2, 0) here, because light
-            // still passes through the open floor at (1, 1).
+            // The open floor at (1, 0) lets (2, 0) be seen beside the wall at (1, 1); (2, 1) is
+            // beyond the circle's reach.
             Assert.IsTrue(fov.VisibleLocations.Contains(new Point(2, 0)));
             Assert.IsTrue(fov.VisibleLocations.Contains(new Point(1, 1)));
             Assert.IsFalse(fov.VisibleLocations.Contains(new Point(2, 1)));
@@ -61,11 +61,11 @@ namespace FieldOfView.UnitTests.CircleFov
         public void TestScanEastToSoutheastEnteringObstruction()
         {
             var map = new Map(3, 3);
-            map[1, 0] = TileBuilder.BuildTile(TileType.CleanFloor);
-            map[2, 0] = TileBuilder.BuildTile(TileType.StoneWall);
-            map[1, 1] = TileBuilder.BuildTile(TileType.StoneWall);
-            map[2, 1] = TileBuilder.BuildTile(TileType.StoneWall);
-            map[2, 2] = TileBuilder.BuildTile(TileType.StoneWall);
+            map[1, 0] = TileBuilder.BuildTile(TileType.Wall);
+            map[2, 0] = TileBuilder.BuildTile(TileType.Floor);
+            map[1, 1] = TileBuilder.BuildTile(TileType.Floor);
+            map[2, 1] = TileBuilder.BuildTile(TileType.Floor);
+            map[2, 2] = TileBuilder.BuildTile(TileType.Floor);
 
             var fov = new ShadowCastingFov { FovShape = FovShapeType.Circular };
             fov.ScanEastToSoutheast(map, new Point(0, 0), 2);
@@ -79,27 +79,26 @@ namespace FieldOfView.UnitTests.CircleFov
         [TestMethod]
         public void TestScanEastToSoutheastWithSplitObstruction()
         {
-            // Row y = 1 has a single floor gap at (2, 1), splitting the walls so light leaks
-            // through it past the first column of walls.
+            // A single wall at (2, 1) stands in open floor and shadows (3, 2) behind it.
             var map = new Map(5, 5);
-            map[1, 0] = TileBuilder.BuildTile(TileType.StoneWall);
-            map[2, 0] = TileBuilder.BuildTile(TileType.StoneWall);
-            map[3, 0] = TileBuilder.BuildTile(TileType.StoneWall);
-            map[4, 0] = TileBuilder.BuildTile(TileType.StoneWall);
+            map[1, 0] = TileBuilder.BuildTile(TileType.Floor);
+            map[2, 0] = TileBuilder.BuildTile(TileType.Floor);
+            map[3, 0] = TileBuilder.BuildTile(TileType.Floor);
+            map[4, 0] = TileBuilder.BuildTile(TileType.Floor);
 
-            map[1, 1] = TileBuilder.BuildTile(TileType.StoneWall);
-            map[2, 1] = TileBuilder.BuildTile(TileType.CleanFloor);
-            map[3, 1] = TileBuilder.BuildTile(TileType.StoneWall);
-            map[4, 1] = TileBuilder.BuildTile(TileType.StoneWall);
+            map[1, 1] = TileBuilder.BuildTile(TileType.Floor);
+            map[2, 1] = TileBuilder.BuildTile(TileType.Wall);
+            map[3, 1] = TileBuilder.BuildTile(TileType.Floor);
+            map[4, 1] = TileBuilder.BuildTile(TileType.Floor);
 
-            map[2, 2] = TileBuilder.BuildTile(TileType.StoneWall);
-            map[3, 2] = TileBuilder.BuildTile(TileType.StoneWall);
-            map[4, 2] = TileBuilder.BuildTile(TileType.StoneWall);
+            map[2, 2] = TileBuilder.BuildTile(TileType.Floor);
+            map[3, 2] = TileBuilder.BuildTile(TileType.Floor);
+            map[4, 2] = TileBuilder.BuildTile(TileType.Floor);
 
-            map[3, 3] = TileBuilder.BuildTile(TileType.StoneWall);
-            map[4, 3] = TileBuilder.BuildTile(TileType.StoneWall);
+            map[3, 3] = TileBuilder.BuildTile(TileType.Floor);
+            map[4, 3] = TileBuilder.BuildTile(TileType.Floor);
 
-            map[4, 4] = TileBuilder.BuildTile(TileType.StoneWall);
+            map[4, 4] = TileBuilder.BuildTile(TileType.Floor);
             var fov = new ShadowCastingFov { FovShape = FovShapeType.Circular };
             fov.ScanEastToSoutheast(map, new Point(0, 0), 4);
             Assert.IsTrue(fov.VisibleLocations.Contains(new Point(1, 0)));
@@ -115,7 +114,7 @@ namespace FieldOfView.UnitTests.CircleFov
             Assert.IsTrue(fov.VisibleLocations.Contains(new Point(2, 2)));
             Assert.IsFalse(fov.VisibleLocations.Contains(new Point(3, 2)));
             Assert.IsFalse(fov.VisibleLocations.Contains(new Point(4, 2)));
-            // The diagonal wall (3, 3) is seen through the gap, but (4, 3) and (4, 4) behind it
+            // The diagonal floor (3, 3) is seen, but (4, 3) and (4, 4), beyond the circle's radius,
             // stay dark.
             Assert.IsTrue(fov.VisibleLocations.Contains(new Point(3, 3)));
             Assert.IsFalse(fov.VisibleLocations.Contains(new Point(4, 3)));

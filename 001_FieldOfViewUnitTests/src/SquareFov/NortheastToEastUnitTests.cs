@@ -16,17 +16,17 @@ namespace FieldOfView.UnitTests.SquareFov
         public void TestScanNortheastToEastWithFullObstruction()
         {
             // Viewer is at (0, 2); tiles with larger x and smaller y lie inside this octant, and
-            // column 2 holds the walls being tested.
+            // column 1 holds the walls being tested.
             var map = new Map(3, 3);
-            map[2, 0] = TileBuilder.BuildTile(TileType.StoneWall);
-            map[1, 1] = TileBuilder.BuildTile(TileType.CleanFloor);
-            map[2, 1] = TileBuilder.BuildTile(TileType.StoneWall);
-            map[1, 2] = TileBuilder.BuildTile(TileType.CleanFloor);
-            map[2, 2] = TileBuilder.BuildTile(TileType.StoneWall);
+            map[2, 0] = TileBuilder.BuildTile(TileType.Floor);
+            map[1, 1] = TileBuilder.BuildTile(TileType.Wall);
+            map[2, 1] = TileBuilder.BuildTile(TileType.Floor);
+            map[1, 2] = TileBuilder.BuildTile(TileType.Wall);
+            map[2, 2] = TileBuilder.BuildTile(TileType.Floor);
             var fov = new ShadowCastingFov { FovShape = FovShapeType.Square };
             fov.ScanNortheastToEast(map, new Point(0, 2), 2);
-            // (2, 0) lies on the diagonal at distance 2 and is hidden here because the floor at
-            // (1, 1) alone does not light it past the wall at (2, 1).
+            // (2, 0) lies on the diagonal at distance 2 and is hidden here, with the rest of
+            // column 2, behind the walls at (1, 1) and (1, 2).
             Assert.IsFalse(fov.VisibleLocations.Contains(new Point(2, 0)));
             Assert.IsTrue(fov.VisibleLocations.Contains(new Point(1, 1)));
             Assert.IsFalse(fov.VisibleLocations.Contains(new Point(2, 1)));
@@ -38,13 +38,13 @@ namespace FieldOfView.UnitTests.SquareFov
         public void TestScanNortheastToEastLeavingObstruction()
         {
             var map = new Map(3, 3);
-            // The wall at (0, 2) is the viewer's own tile; the expectations show the scan does not
-            // treat it as blocking the octant.
-            map[0, 2] = TileBuilder.BuildTile(TileType.StoneWall);
-            map[1, 1] = TileBuilder.BuildTile(TileType.CleanFloor);
-            map[2, 1] = TileBuilder.BuildTile(TileType.StoneWall);
-            map[1, 2] = TileBuilder.BuildTile(TileType.StoneWall);
-            map[2, 2] = TileBuilder.BuildTile(TileType.StoneWall);
+            // The viewer's own tile (0, 2) is floor; only the wall at (1, 1) blocks, hiding (2, 0)
+            // while (2, 1) and (2, 2) are seen.
+            map[0, 2] = TileBuilder.BuildTile(TileType.Floor);
+            map[1, 1] = TileBuilder.BuildTile(TileType.Wall);
+            map[2, 1] = TileBuilder.BuildTile(TileType.Floor);
+            map[1, 2] = TileBuilder.BuildTile(TileType.Floor);
+            map[2, 2] = TileBuilder.BuildTile(TileType.Floor);
             var fov = new ShadowCastingFov { FovShape = FovShapeType.Square };
             fov.ScanNortheastToEast(map, new Point(0, 2), 2);
             Assert.IsFalse(fov.VisibleLocations.Contains(new Point(2, 0)));
@@ -58,15 +58,15 @@ namespace FieldOfView.UnitTests.SquareFov
         public void TestScanNortheastToEastEnteringObstruction()
         {
             var map = new Map(3, 3);
-            map[2, 0] = TileBuilder.BuildTile(TileType.StoneWall);
-            map[1, 1] = TileBuilder.BuildTile(TileType.StoneWall);
-            map[2, 1] = TileBuilder.BuildTile(TileType.StoneWall);
-            map[1, 2] = TileBuilder.BuildTile(TileType.CleanFloor);
-            map[2, 2] = TileBuilder.BuildTile(TileType.StoneWall);
+            map[2, 0] = TileBuilder.BuildTile(TileType.Floor);
+            map[1, 1] = TileBuilder.BuildTile(TileType.Floor);
+            map[2, 1] = TileBuilder.BuildTile(TileType.Floor);
+            map[1, 2] = TileBuilder.BuildTile(TileType.Wall);
+            map[2, 2] = TileBuilder.BuildTile(TileType.Floor);
             var fov = new ShadowCastingFov { FovShape = FovShapeType.Square };
             fov.ScanNortheastToEast(map, new Point(0, 2), 2);
-            // With (1, 1) as a wall, the diagonal tile (2, 0) is still expected seen while (2, 1)
-            // is hidden, so the blocked tile only shadows what lies straight behind it.
+            // With (1, 2) as a wall, the diagonal tile (2, 0) is still expected seen while (2, 1)
+            // and (2, 2) are hidden, so the wall shadows only the tiles behind it.
             Assert.IsTrue(fov.VisibleLocations.Contains(new Point(2, 0)));
             Assert.IsTrue(fov.VisibleLocations.Contains(new Point(1, 1)));
             Assert.IsFalse(fov.VisibleLocations.Contains(new Point(2, 1)));
@@ -77,28 +77,28 @@ namespace FieldOfView.UnitTests.SquareFov
         [TestMethod]
         public void TestScanNortheastToEastWithSplitObstruction()
         {
-            // Viewer at (0, 4) with radius 4; the single floor at (2, 3) splits the walls so light
-            // reaches further along the diagonal.
+            // Viewer at (0, 4) with radius 4; the single wall at (2, 3) stands in open floor and
+            // shadows (4, 1), (3, 2) and (4, 2) behind it.
             var map = new Map(5, 5);
-            map[4, 0] = TileBuilder.BuildTile(TileType.StoneWall);
+            map[4, 0] = TileBuilder.BuildTile(TileType.Floor);
 
-            map[3, 1] = TileBuilder.BuildTile(TileType.StoneWall);
-            map[4, 1] = TileBuilder.BuildTile(TileType.StoneWall);
+            map[3, 1] = TileBuilder.BuildTile(TileType.Floor);
+            map[4, 1] = TileBuilder.BuildTile(TileType.Floor);
 
-            map[2, 2] = TileBuilder.BuildTile(TileType.StoneWall);
-            map[3, 2] = TileBuilder.BuildTile(TileType.StoneWall);
-            map[4, 2] = TileBuilder.BuildTile(TileType.StoneWall);
+            map[2, 2] = TileBuilder.BuildTile(TileType.Floor);
+            map[3, 2] = TileBuilder.BuildTile(TileType.Floor);
+            map[4, 2] = TileBuilder.BuildTile(TileType.Floor);
 
 
-            map[1, 3] = TileBuilder.BuildTile(TileType.StoneWall);
-            map[2, 3] = TileBuilder.BuildTile(TileType.CleanFloor);
-            map[3, 3] = TileBuilder.BuildTile(TileType.StoneWall);
-            map[4, 3] = TileBuilder.BuildTile(TileType.StoneWall);
+            map[1, 3] = TileBuilder.BuildTile(TileType.Floor);
+            map[2, 3] = TileBuilder.BuildTile(TileType.Wall);
+            map[3, 3] = TileBuilder.BuildTile(TileType.Floor);
+            map[4, 3] = TileBuilder.BuildTile(TileType.Floor);
 
-            map[1, 4] = TileBuilder.BuildTile(TileType.StoneWall);
-            map[2, 4] = TileBuilder.BuildTile(TileType.StoneWall);
-            map[3, 4] = TileBuilder.BuildTile(TileType.StoneWall);
-            map[4, 4] = TileBuilder.BuildTile(TileType.StoneWall);
+            map[1, 4] = TileBuilder.BuildTile(TileType.Floor);
+            map[2, 4] = TileBuilder.BuildTile(TileType.Floor);
+            map[3, 4] = TileBuilder.BuildTile(TileType.Floor);
+            map[4, 4] = TileBuilder.BuildTile(TileType.Floor);
 
             var fov = new ShadowCastingFov { FovShape = FovShapeType.Square };
             fov.ScanNortheastToEast(map, new Point(0, 4), 4);
